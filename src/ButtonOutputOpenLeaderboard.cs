@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonOutputOpenLeaderboard : ButtonOutput
+{
+    public override void OnButtonPress()
+    {
+        // Always opens the current Steam leaderboard page.
+        OpenURL.Open(OpenURL.URL.SteamLeaderboardCurrent);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Component with no behaviour of its own.
+/// </summary>
+public class NXCanvasScaler : MonoBehaviour
+{
+}
