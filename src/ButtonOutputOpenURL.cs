@@ -19,7 +19,7 @@ public class ButtonOutputOpenURL : ButtonOutput
         OpenURL.URL url;
 
         // The default link is used off Steam or when no Steam link is set.
-        if(App.PlatformIsSteam() && steam_URL != OpenURL.URL.None) //open the steam version, if available
+        if(App.PlatformIsSteam() && steam_URL != OpenURL.URL.NONE) //open the steam version, if available
         {
             url = steam_URL;
         }

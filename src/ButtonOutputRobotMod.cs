@@ -251,7 +251,7 @@ public class ButtonOutputRobotMod : ButtonOutput, ISelectHandler, IDeselectHandl
 		if (!RobotMods.AchievementRequirementMet(config))
 		{
 			RobotShopUnlockHint.instance.Show
-				(AchievementManager.GetAchievementConfigByIndex(config.achievementRequirement));
+				(AchievementManager.GetAchievementConfigByIndex((int)config.achievementRequirement));
 		}
 
 		MoneyDisplay.instance.ShowPurchaseValid(config.price);

@@ -128,7 +128,7 @@ public class ButtonPrompt : MonoBehaviour, ISelectHandler, IDeselectHandler
 
 		SetShortcutActive(true);
 
-		if (UIInputManager.currentInputMethod == UIInputManager.InputMethod.KeyboardMouse)
+		if (UIInputManager.currentInputMethod == UIInputManager.InputMethod.Keyboard)
 		{
 			shortcutLabel.text = config.GetShortcutLabel();
 			shortcutLabel.gameObject.SetActive(true);

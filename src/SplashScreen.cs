@@ -93,10 +93,10 @@ public class SplashScreen : MonoBehaviour {
 
    public void PlaySound (AudioClip clip) {
       // Pitch randomisation of 0 keeps the pitch fixed.
-      soundPlayer.PlayClipOneShot(clip, volume:1f, 0f);
+      soundPlayer.PlayClipOneShot(clip, basePitch:1f, 0f);
    }
    public void PlaySoundWithRandomisation (AudioClip clip) {
-      soundPlayer.PlayClipOneShot(clip, volume:1f, pitchRandomisation:0.1f);
+      soundPlayer.PlayClipOneShot(clip, basePitch:1f, pitchVariation:0.1f);
    }
 
    public void PlayMusic () {

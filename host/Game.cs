@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    /// <summary>
+    /// Unity's start: registers the scenes of the build, makes the objects that live across scenes,
+    /// loads the first scene; then the frame loop.
+    /// </summary>
+    public static class Game
+    {
+        public static void Boot(string firstScene)
+        {
+            Engine.Reset();
+            Scenes.Register();
+            Engine.Deferred(Persistent.Create);
+            SceneManager.LoadScene(firstScene);
+        }
+
+        /// <summary>
+        /// Runs frames until the game quits, the input says quit, or the count runs out.
+        /// </summary>
+        public static void Run(int frames, InputScript input)
+        {
+            for (int i = 0; i < frames && !Engine.quitRequested && !input.quit; i++)
+            {
+                bool screen = input.Apply(Time.frameCount + 1);
+                Engine.Frame();
+                if (screen)
+                {
+                    System.Console.Write(ScreenPrinter.Describe());
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// The "Loading" scene, the build's first: the loading screen with its bar, which loads "Intro".
+    /// </summary>
+    public static class LoadingScene
+    {
+        public static void Build()
+        {
+            GameObject canvas = Ui.Canvas("LoadingCanvas");
+            GameObject screen = Kit.Object("LoadingScreen", canvas);
+            Kit.Add<RectTransform>(screen);
+            Animator animator = Kit.Add<Animator>(screen);
+            Image bar = Ui.Image("LoadingBar", screen);
+            Kit.Add<LoadingScreen>(screen, "loadingBar", bar, "cAnimator", animator);
+        }
+    }
+}

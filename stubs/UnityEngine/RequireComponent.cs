@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine.RequireComponent (Unity engine): names components an object must have (not enforced here).
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public RequireComponent(Type requiredComponent)
+        {
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2)
+        {
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
+        {
+        }
+    }
+}

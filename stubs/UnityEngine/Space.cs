@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.Space (Unity engine): the frame that Transform.Rotate turns in.
+namespace UnityEngine
+{
+    public enum Space
+    {
+        World = 0,
+        Self = 1
+    }
+}
