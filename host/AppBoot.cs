@@ -3,20 +3,25 @@ using UnityEngine;
 namespace Host
 {
     /// <summary>
-    /// The start-up script on the persistent App object: starts App (configs, input player, save
-    /// data) in its Awake, after RobotMods' Awake and before GameJoltScript's, and loads the
-    /// additive background scene manager before the first scene starts.
+    /// The start-up script on the persistent App object: gives AchievementManager its configs and
+    /// starts App (configs, input player, save data) in its Awake, which runs after RobotMods'
+    /// Awake and before GameJoltScript's; saves when the game quits.
     /// </summary>
     public class AppBoot : MonoBehaviour
     {
-        [SerializeField] private AppConfig appConfig;
-        [SerializeField] private DifficultyConfig[] difficultyConfigs;
-        [SerializeField] private AchievementConfig[] achievementConfigs;
+        [SerializeField] private AppConfig appConfig = null;
+        [SerializeField] private DifficultyConfig[] difficultyConfigs = null;
+        [SerializeField] private AchievementConfig[] achievementConfigs = null;
 
         private void Awake()
         {
             AchievementManager.achievementConfigs = achievementConfigs;
             App.Initialise(appConfig, difficultyConfigs);
+        }
+
+        private void OnApplicationQuit()
+        {
+            SaveManager.SaveOnQuit();
         }
     }
 }

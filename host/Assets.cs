@@ -33,7 +33,10 @@ namespace Host
         public static AchievementConfig[] achievementConfigs;
 
         public static ButtonIconConfig iconsKeyboardAndMouse, iconsKeyboardOnly, iconsXbox, iconsPlayStation, iconsSwitch, iconsSwitchLabels;
-        public static ButtonShortcutConfig shortcutConfirm, shortcutBack, shortcutLeaderboardMode;
+        /// <summary>
+        /// The confirm hint shown on the selected button, and the main menu's direct keys.
+        /// </summary>
+        public static ButtonShortcutConfig shortcutConfirm, shortcutOptions, shortcutCredits;
 
         public static AudioClip musicTitle, jingleUnlock, soundEquip, soundEquipAlternate, soundVolumeTest;
 
@@ -105,8 +108,8 @@ namespace Host
             iconsSwitchLabels = Icons("NintendoSwitchLabels", functions);
 
             shortcutConfirm = Kit.Asset<ButtonShortcutConfig>("Shortcut_Confirm", "actionName", "UISubmit", "keyboardLabel", "Enter", "function", ControllerIcons.ControlFunction.Submit);
-            shortcutBack = Kit.Asset<ButtonShortcutConfig>("Shortcut_Back", "actionName", "UICancel", "keyboardLabel", "Esc", "function", ControllerIcons.ControlFunction.Cancel);
-            shortcutLeaderboardMode = Kit.Asset<ButtonShortcutConfig>("Shortcut_LeaderboardMode", "actionName", "LeaderboardMode", "keyboardLabel", "Tab", "function", ControllerIcons.ControlFunction.LeaderboardMode);
+            shortcutOptions = Kit.Asset<ButtonShortcutConfig>("Shortcut_Options", "actionName", "OptionsMenu1", "keyboardLabel", "O", "function", ControllerIcons.ControlFunction.OptionsMenu1);
+            shortcutCredits = Kit.Asset<ButtonShortcutConfig>("Shortcut_Credits", "actionName", "OptionsMenu2", "keyboardLabel", "C", "function", ControllerIcons.ControlFunction.OptionsMenu2);
 
             musicTitle = Kit.Clip("Music_Title");
             jingleUnlock = Kit.Clip("Jingle_ModUnlocked");

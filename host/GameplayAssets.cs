@@ -53,9 +53,9 @@ namespace Host
             Color ghostTier = new Color(1f, 0.45f, 0.6f);
             assets.pools = new[]
             {
-                EnemyPool(Poolable.ObjectType.Enemy0_SmallGhost, Enemy("SmallGhost", 10, 2f, 4f, 1, 0.2f, false, Bullet.BulletSize.Small, false, ghostTier), false, false, new Vector2(0f, 0.6f), 8),
-                EnemyPool(Poolable.ObjectType.Enemy0_Pumpkin, Enemy("Pumpkin", 10, 2f, 4f, 1, 0.2f, false, Bullet.BulletSize.Small, false, ghostTier), false, false, new Vector2(0f, 0.6f), 2),
-                EnemyPool(Poolable.ObjectType.Enemy1_LargeGhost, Enemy("LargeGhost", 20, 1.5f, 5f, 1, 0.2f, false, Bullet.BulletSize.Large, false, ghostTier), false, false, new Vector2(0f, 0.4f), 6),
+                EnemyPool(Poolable.ObjectType.Enemy0_SmallGhost, Enemy("SmallGhost", 10, 2f, 0f, 0, 0f, false, Bullet.BulletSize.Small, false, ghostTier), false, false, new Vector2(0f, 0.6f), 8),
+                EnemyPool(Poolable.ObjectType.Enemy0_Pumpkin, Enemy("Pumpkin", 10, 2f, 0f, 0, 0f, false, Bullet.BulletSize.Small, false, ghostTier), false, false, new Vector2(0f, 0.6f), 2),
+                EnemyPool(Poolable.ObjectType.Enemy1_LargeGhost, Enemy("LargeGhost", 20, 1.5f, 6f, 1, 0.2f, false, Bullet.BulletSize.Large, false, ghostTier), false, false, new Vector2(0f, 0.4f), 6),
                 EnemyPool(Poolable.ObjectType.Enemy2_Skull, Enemy("Skull", 30, 1.5f, 0f, 0, 0f, false, Bullet.BulletSize.Small, false, ghostTier), true, false, Vector2.zero, 6),
                 EnemyPool(Poolable.ObjectType.Enemy3_EvilSun, Enemy("EvilSun", 40, 1f, 5f, 1, 0.2f, false, Bullet.BulletSize.Small, true, ghostTier), false, false, new Vector2(0.3f, 1f), 4),
                 EnemyPool(Poolable.ObjectType.Enemy4_Grabber, Enemy("Grabber", 50, 2.5f, 0f, 0, 0f, false, Bullet.BulletSize.Small, false, ghostTier), true, false, Vector2.zero, 4),

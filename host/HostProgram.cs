@@ -29,6 +29,7 @@ namespace Host
             }
             Game.Boot(scene);
             Game.Run(frames, input);
+            Engine.Quit();
             Console.Write(ScreenPrinter.Describe());
             return 0;
         }

@@ -6,7 +6,8 @@ namespace Host
     /// <summary>
     /// The objects that live across scenes, made once at boot and kept with DontDestroyOnLoad:
     /// App's start-up, the camera with its sound players, menu sounds, music, volume, the scene
-    /// loader and its fade, the achievement pop-up, the robot mods, controller icons and Game Jolt.
+    /// loader and its fade, the achievement pop-up, the robot mods, controller icons and Game Jolt;
+    /// then the additive "BG_SceneManager" scene, whose manager keeps itself.
     /// </summary>
     public static class Persistent
     {
@@ -59,7 +60,7 @@ namespace Host
                 "nxIconHandheld", Kit.Sprite("NX_Handheld"), "nxIconDual", Kit.Sprite("NX_Dual"), "nxIconFullKey", Kit.Sprite("NX_FullKey"),
                 "nxIconJoyLeft", Kit.Sprite("NX_JoyLeft"), "nxIconJoyRight", Kit.Sprite("NX_JoyRight"));
 
-            // The background scene manager's additive scene; its manager keeps itself across loads.
+            // Nothing in the game loads it, and the first scene's TitleScreen already needs it.
             SceneLoader.LoadBackgroundSceneManager();
         }
 

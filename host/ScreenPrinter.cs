@@ -7,8 +7,8 @@ using UnityEngine.UI;
 namespace Host
 {
     /// <summary>
-    /// What the player would see, as text: the loaded scenes, the selected UI object and every
-    /// active UI Text as "path: text".
+    /// What the player would see, as text: the loaded scenes, the selected UI object, every
+    /// active UI Text as "path: text", and where the things in the world are.
     /// </summary>
     public static class ScreenPrinter
     {
@@ -36,6 +36,17 @@ namespace Host
                     sb.AppendLine(PathOf(go.transform) + ": " + text.text.Replace("\n", " / "));
                 }
             }
+            List<string> world = new List<string>();
+            foreach (GameObject go in Engine.AllGameObjects())
+            {
+                Collider2D body = go.GetComponent<Collider2D>();
+                if (go.activeInHierarchy && body != null && body.enabled)
+                {
+                    Vector3 p = go.transform.position;
+                    world.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} ({1:0.0}, {2:0.0})", go.name, p.x, p.y));
+                }
+            }
+            sb.AppendLine("world: " + string.Join(", ", world));
             return sb.ToString();
         }
 

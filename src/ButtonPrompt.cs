@@ -59,6 +59,7 @@ public class ButtonPrompt : MonoBehaviour, ISelectHandler, IDeselectHandler
 		}
 		// Buttons without a shortcut parent never show shortcut hints.
 		hasShortcutIcon = shortcutParent != null;
+		allowShortcuts = true;
 		if (labelText != null)
 		{
 			defaultLabelSizeDelta = labelText.rectTransform.sizeDelta;
@@ -69,6 +70,7 @@ public class ButtonPrompt : MonoBehaviour, ISelectHandler, IDeselectHandler
 
 	private void OnEnable()
 	{
+		if (!string.IsNullOrEmpty(actionLabelText)) { labelText.text = actionLabelText; }
 		ShowDefaultShortcut();
 	}
 
@@ -115,8 +117,6 @@ public class ButtonPrompt : MonoBehaviour, ISelectHandler, IDeselectHandler
 	}
 	private void ShowShortcut(ButtonShortcutConfig config)
 	{
-		// allowShortcuts is never set here, so both the hint and the shortcut key stay off unless
-		// it is set.
 		if (!allowShortcuts) { return; }
 		if (!hasShortcutIcon) { return; }
 

@@ -69,6 +69,10 @@ namespace Host
             menus.credits = Ui.Page("Credits", canvas);
             menus.leaderboards = Ui.Page("Leaderboards", canvas);
             menus.gameJolt = Ui.Page("GameJolt", canvas);
+            foreach (MenuPage page in new[] { menus.mainMenu, menus.stageSelect, menus.robotShop, menus.achievements, menus.options, menus.credits, menus.leaderboards, menus.gameJolt })
+            {
+                Ui.Slide(page);
+            }
             Cutscene tutorial = Tutorial(canvas, menus.mainMenu);
             GameObject developerAids = DeveloperAids.Build(canvas);
 
@@ -93,8 +97,10 @@ namespace Host
             Ui.LocalisedButton<ButtonOutputStartTutorial>("Tutorial", items, Terms.tutorial, "tutorialCutscene", tutorial);
             Ui.LocalisedButton<ButtonOutputChangeMenuPage>("Achievements", items, Terms.achievements, "newMenuPage", menus.achievements);
             Ui.LocalisedButton<ButtonOutputChangeMenuPage>("Leaderboards", items, Terms.leaderboards, "newMenuPage", menus.leaderboards);
-            Ui.LocalisedButton<ButtonOutputChangeMenuPage>("Options", items, Terms.options, "newMenuPage", menus.options);
-            Ui.LocalisedButton<ButtonOutputChangeMenuPage>("Credits", items, Terms.credits, "newMenuPage", menus.credits);
+            ButtonOutputChangeMenuPage options = Ui.LocalisedButton<ButtonOutputChangeMenuPage>("Options", items, Terms.options, "newMenuPage", menus.options);
+            Kit.Set(Ui.Prompt(options), "shortcuts", Assets.shortcutOptions);
+            ButtonOutputChangeMenuPage credits = Ui.LocalisedButton<ButtonOutputChangeMenuPage>("Credits", items, Terms.credits, "newMenuPage", menus.credits);
+            Kit.Set(Ui.Prompt(credits), "shortcuts", Assets.shortcutCredits);
             ButtonOutputGameJolt account = Ui.Button<ButtonOutputGameJolt>("GameJoltAccount", items, "");
             Kit.Set(account, "label", Ui.Label(account));
             Ui.LocalisedButton<ButtonOutputQuitApp>("Quit", items, Terms.quit);
@@ -109,7 +115,7 @@ namespace Host
             for (int i = 0; i < Assets.difficultyConfigs.Length; i++)
             {
                 DifficultyConfig config = Assets.difficultyConfigs[i];
-                ButtonOutputStageSelect stage = Ui.LocalisedButton<ButtonOutputStageSelect>("Stage" + i, items, config.stageNameLocalisationKey, "config", config, "newMenuPage", menus.robotShop);
+                ButtonOutputStageSelect stage = Ui.Button<ButtonOutputStageSelect>("Stage" + i, items, "", "config", config, "newMenuPage", menus.robotShop);
                 LockButton buttonLock = Kit.Add<LockButton>(stage.gameObject, "config", Assets.LockConfigFor(config));
                 Kit.Set(stage, "button", Ui.Prompt(stage), "buttonLock", buttonLock);
                 Ui.OnSelect(stage.gameObject, stage.ButtonHighlightOn, stage.ButtonHighlightOff);
@@ -236,13 +242,18 @@ namespace Host
             Slider(items, "MusicVolume", Terms.volumeMusic, VolumeLevels.VolumeType.Music);
             Slider(items, "SoundVolume", Terms.volumeSound, VolumeLevels.VolumeType.Sounds);
 
-            // The language button opens the list of languages in its place.
+            // The language button opens the list of languages in its place: the data's languages,
+            // and Russian, which the game knows (RobotModStatsDisplay) but this data lacks.
             ButtonOutputToggleGameobjects languageSelect = Ui.LocalisedButton<ButtonOutputToggleGameobjects>("LanguageSelect", items, Terms.language, "disableSelfWhenDone", true);
-            GameObject[] languages = new GameObject[I2.Loc.LocalizationManager.GetAllLanguages().Count];
+            System.Collections.Generic.List<string> names = I2.Loc.LocalizationManager.GetAllLanguages();
+            if (!names.Contains("Russian"))
+            {
+                names.Add("Russian");
+            }
+            GameObject[] languages = new GameObject[names.Count];
             for (int i = 0; i < languages.Length; i++)
             {
-                string language = I2.Loc.LocalizationManager.GetAllLanguages()[i];
-                languages[i] = Ui.Button<ButtonOutputLanguageChange>(language, items, language, "language", language).gameObject;
+                languages[i] = Ui.Button<ButtonOutputLanguageChange>(names[i], items, names[i], "language", names[i]).gameObject;
                 languages[i].SetActive(false);
             }
             Kit.Set(languageSelect, "objectsToEnable", languages, "selectionOnSelfDisable", languages[0].GetComponent<Selectable>());

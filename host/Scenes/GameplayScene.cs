@@ -65,6 +65,7 @@ namespace Host
             GameObject cloudSprite = Kit.Object("Cloud", cloud, false);
             Kit.Add<SpriteRenderer>(cloudSprite).sprite = Kit.Sprite("MushroomCloud");
             Kit.Add<MushroomCloud>(cloud, "cAnimation", Animations(cloudSprite, "MushroomCloud_Explode", 2f));
+            Kit.Add<PopupClip>(cloudSprite, "length", 2f);
 
             // The nuke's flash is an overlay over the sky, clear until it flashes.
             GameObject skyFlash = Kit.Object("SkyFlash");
@@ -76,7 +77,7 @@ namespace Host
 
         // ---- Player ----
 
-        private static Player PlayerObject(GameplayAssets assets)
+        private static void PlayerObject(GameplayAssets assets)
         {
             GameObject root = Kit.Object("Player");
             root.layer = GameplayAssets.Layer(GameplayAssets.layerPlayer);
@@ -132,7 +133,7 @@ namespace Host
             GameObject shieldIcon = Kit.Object("ShieldIcon", root);
             Kit.Add<SpriteRenderer>(shieldIcon).sprite = Kit.Sprite("Shield_Icon");
 
-            Player player = Kit.Add<Player>(root, "config", assets.playerConfig, "flashSprite", invincibleFlash, "fxParent", fxParent.transform,
+            Kit.Add<Player>(root, "config", assets.playerConfig, "flashSprite", invincibleFlash, "fxParent", fxParent.transform,
                 "fxDamage", fxDamage, "fxDeath", fxDeath, "playerSoundsOnDamage", new[] { Kit.Clip("Robot_Hurt1"), Kit.Clip("Robot_Hurt2") },
                 "actorType", Actor.ActorType.Player, "spriteRenderer", bodySprite, "soundPlayer", sound, "despawnBehaviour", "Deactivate",
                 "deathEffect", assets.playerDeathEffect, "soundOnDeath", Kit.Clip("Robot_Death"),
@@ -152,7 +153,6 @@ namespace Host
             Kit.Add<PlayerPowerups>(root, "soundOnPickup", Kit.Clip("Powerup_Pickup"), "fxAcquirePowerup", fxAcquirePowerup);
             Kit.Add<PlayerSprite>(root);
             Kit.Add<ClampPlayerToLevelBoundaries>(root);
-            return player;
         }
 
         private static LineRenderer Line(GameObject parent, string name)
@@ -199,21 +199,18 @@ namespace Host
         /// </summary>
         private class Hud
         {
-            public GameObject canvas;
-            public HUD hud;
             public RectTransform scorePopupRect;
-            public GameOverUI gameOverUI;
             public MenuPage pausePage, gameOverPage;
         }
 
         private static Hud HudObjects(GameplayAssets assets, GameObject canvas, GameObject getReadyPanel)
         {
-            Hud result = new Hud { canvas = canvas };
+            Hud result = new Hud();
             GameObject gameplayGroup = Ui.Group("GameplayGroup", canvas);
 
             // Top left, faded while the robot is under it: hearts, shield and nuke stock, energy.
             GameObject topLeft = Ui.Group("TopLeft", gameplayGroup);
-            Kit.Add<FadeHUDGroup>(topLeft, "areaCenter", new Vector2(-levelSize.x + 2.5f, levelSize.y - 1f), "areaSize", new Vector2(5f, 2f));
+            Kit.Add<FadeHUDGroup>(topLeft, "areaCenter", new Vector2(-levelSize.x + 2.5f, levelSize.y - 1f), "areaSize", new Vector2(6f, 2.4f));
             GameObject hearts = Ui.Group("Health", topLeft);
             Kit.Add<HealthDisplay>(hearts, "healthHeartPrefab", assets.healthHeart, "healthSpriteEmpty", Kit.Sprite("Heart_Empty"), "healthSpriteFull", Kit.Sprite("Heart_Full"));
             ItemCounterDisplay shieldStock = Counter("ShieldStock", topLeft, new Color(0.3f, 0.6f, 1f));
@@ -222,7 +219,7 @@ namespace Host
 
             // Top right, faded the same way: score, points from the last chain, the multiplier.
             GameObject topRight = Ui.Group("TopRight", gameplayGroup);
-            Kit.Add<FadeHUDGroup>(topRight, "areaCenter", new Vector2(levelSize.x - 2.5f, levelSize.y - 1f), "areaSize", new Vector2(5f, 2f));
+            Kit.Add<FadeHUDGroup>(topRight, "areaCenter", new Vector2(levelSize.x - 2.5f, levelSize.y - 1f), "areaSize", new Vector2(6f, 2.4f));
             Text score = Fadeable(Ui.Text("Score", topRight, "0"));
             Text chainPoints = Ui.Text("ChainPoints", topRight);
             Text chainLength = Ui.Text("ChainLength", topRight);
@@ -252,8 +249,11 @@ namespace Host
                 "chain", Hint("Hint_Chain", hints, ControllerIcons.ControlFunction.Grab),
                 "destroy", Hint("Hint_Destroy", hints, ControllerIcons.ControlFunction.Grab));
 
+            // The powerup name and the bonus are popups whose clip hides them again.
             Text powerupText = Ui.Text("PowerupText", gameplayGroup);
+            Kit.Add<PopupClip>(powerupText.gameObject, "length", 2f);
             Text bonusText = Ui.Text("FullWaveBonus", gameplayGroup);
+            Kit.Add<PopupClip>(bonusText.gameObject, "length", 2.5f);
             GameObject popups = Ui.Group("ScorePopups", gameplayGroup);
             result.scorePopupRect = popups.GetComponent<RectTransform>();
 
@@ -264,12 +264,12 @@ namespace Host
             GameObject newStagePopup = Ui.Group("NewStageUnlocked", canvas);
             Ui.Image("Icon", newStagePopup);
 
-            result.gameOverUI = GameOverObject(canvas);
+            GameOverUI gameOverUI = GameOverObject(canvas);
             result.pausePage = Ui.Page("PauseMenu", canvas);
             result.gameOverPage = Ui.Page("GameOverMenu", canvas);
-            Kit.Set(result.gameOverUI, "menuPage", result.gameOverPage);
+            Kit.Set(gameOverUI, "menuPage", result.gameOverPage);
 
-            result.hud = Kit.Add<HUD>(canvas, "gameplayGroup", gameplayGroup, "fullWaveBonusPopupText", bonusText,
+            Kit.Add<HUD>(canvas, "gameplayGroup", gameplayGroup, "fullWaveBonusPopupText", bonusText,
                 "shieldStockDisplay", shieldStock, "nukeStockDisplay", nukeStock, "powerupText", powerupText,
                 "multiplierGroup", multiplierGroup, "multiplierCapGroup", multiplierCap, "multiplier", multiplier,
                 "multiplierAnimation", Animations(multiplierGroup, "Multiplier_Bump", 0.2f), "multiplierRainbows", new RainbowBase[] { multiplierRainbow },
@@ -278,15 +278,19 @@ namespace Host
             return result;
         }
 
-        private static Text Fadeable(Text text)
+        /// <summary>
+        /// Fades with its FadeHUDGroup; a dynamic colour is re-read at each fade (the stock
+        /// counters recolour themselves).
+        /// </summary>
+        private static Text Fadeable(Text text, bool dynamicColour = false)
         {
-            Kit.Add<FadeableHUD_Text>(text.gameObject);
+            Kit.Add<FadeableHUD_Text>(text.gameObject, "dynamicColour", dynamicColour);
             return text;
         }
 
-        private static Image Fadeable(Image image)
+        private static Image Fadeable(Image image, bool dynamicColour = false)
         {
-            Kit.Add<FadeableHUD_Image>(image.gameObject);
+            Kit.Add<FadeableHUD_Image>(image.gameObject, "dynamicColour", dynamicColour);
             return image;
         }
 
@@ -296,7 +300,7 @@ namespace Host
         private static ItemCounterDisplay Counter(string name, GameObject parent, Color colour)
         {
             GameObject go = Ui.Group(name, parent);
-            return Kit.Add<ItemCounterDisplay>(go, "counter", Fadeable(Ui.Text("Count", go, "0")), "icon", Fadeable(Ui.Image("Icon", go)),
+            return Kit.Add<ItemCounterDisplay>(go, "counter", Fadeable(Ui.Text("Count", go, "0"), true), "icon", Fadeable(Ui.Image("Icon", go), true),
                 "cAnimator", Kit.Add<Animator>(go), "mainColour", colour, "rt", go.GetComponent<RectTransform>());
         }
 

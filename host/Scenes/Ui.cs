@@ -55,8 +55,8 @@ namespace Host
 
         /// <summary>
         /// A menu button: Button (onClick → ButtonPrompt.ButtonPressed, as wired in the editor),
-        /// ButtonPrompt with its label, locked icon and Animator, and the given ButtonOutput with
-        /// its fields.
+        /// ButtonPrompt with its label, locked icon, shortcut hint and Animator, and the given
+        /// ButtonOutput with its fields.
         /// </summary>
         public static T Button<T>(string name, GameObject parent, string label, params object[] outputFields) where T : ButtonOutput
         {
@@ -68,7 +68,12 @@ namespace Host
             Text labelText = Text("Label", go, label);
             GameObject lockedIcon = Text("LockedIcon", go, "(locked)", null, false).gameObject;
             T output = Kit.Add<T>(go, outputFields);
-            ButtonPrompt prompt = Kit.Add<ButtonPrompt>(go, "labelText", labelText, "cAnimator", animator, "lockedIcon", lockedIcon);
+            GameObject shortcut = Group("Shortcut", go);
+            Text shortcutKey = Text("Key", shortcut);
+            GameObject shortcutKeyBackground = Image("KeyBackground", shortcut).gameObject;
+            Image shortcutIcon = Image("Icon", shortcut);
+            ButtonPrompt prompt = Kit.Add<ButtonPrompt>(go, "labelText", labelText, "cAnimator", animator, "lockedIcon", lockedIcon,
+                "shortcutParent", shortcut, "shortcutLabel", shortcutKey, "shortcutLabelBackground", shortcutKeyBackground, "shortcutIcon", shortcutIcon);
             button.onClick.AddListener(prompt.ButtonPressed);
             return output;
         }
@@ -108,12 +113,20 @@ namespace Host
         }
 
         /// <summary>
-        /// A page's first highlighted button and its cancel button, and its slide animations.
+        /// A page's first highlighted button and its cancel button (none if null).
         /// </summary>
         public static void Fill(MenuPage page, Component first, Component cancel)
         {
             page.firstHighlightedButton = first.GetComponent<Selectable>();
             page.cancelButton = cancel == null ? null : cancel.GetComponent<ButtonPrompt>();
+        }
+
+        /// <summary>
+        /// The page slides in from the right and out to the left (0.1 s each, in scaled time, so
+        /// not for pages used while the game is paused).
+        /// </summary>
+        public static void Slide(MenuPage page)
+        {
             Kit.Set(page, "animationOnShow", "FromRight", "animationOnHide", "ToLeft");
         }
 

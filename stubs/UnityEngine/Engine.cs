@@ -88,6 +88,12 @@ namespace UnityEngine
             frameEnded?.Invoke();
         }
 
+        /// <summary>The player closes: sends OnApplicationQuit to every active script.</summary>
+        public static void Quit()
+        {
+            Broadcast("OnApplicationQuit");
+        }
+
         /// <summary>Runs build with Awake/OnEnable of everything made inside held back until it returns, then sends them in creation order.</summary>
         public static void Deferred(Action build)
         {

@@ -25,12 +25,12 @@ namespace GameJolt.API
         }
 
         /// <summary>
-        /// Runs the request on a later frame (from GameJoltAPI's Update).
+        /// Runs the request on a later frame (from GameJoltAPI's Update), after the given frames.
         /// </summary>
-        internal static void Request(Action request)
+        internal static void Request(Action request, int frames = 1)
         {
             _ = Core.MonoSingleton<GameJoltAPI>.Instance;
-            pending.Add(new KeyValuePair<int, Action>(Engine.frameCount, request));
+            pending.Add(new KeyValuePair<int, Action>(Engine.frameCount + frames - 1, request));
         }
 
         internal static void Deliver()

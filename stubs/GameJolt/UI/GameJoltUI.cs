@@ -1,4 +1,4 @@
-// Stand-in for GameJolt.UI.GameJoltUI (Game Jolt API package's sign-in window): "signs in" the user named in the environment variable PROGRAM_GAMEJOLT_USER a frame later; without it the sign-in fails.
+// Stand-in for GameJolt.UI.GameJoltUI (Game Jolt API package's sign-in window): "signs in" the user named in the environment variable PROGRAM_GAMEJOLT_USER once the window has been open a second; without it the sign-in fails.
 using System;
 using GameJolt.API;
 
@@ -16,6 +16,7 @@ namespace GameJolt.UI
         /// </summary>
         public void ShowSignIn(Action<bool> signedIn, Action<bool> userFetched)
         {
+            // The window stays open a second, as long as a player takes to fill or dismiss it.
             Server.Request(() =>
             {
                 bool success = Server.SignIn();
@@ -24,7 +25,7 @@ namespace GameJolt.UI
                 {
                     userFetched?.Invoke(true);
                 }
-            });
+            }, 60);
         }
     }
 }
