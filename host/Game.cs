@@ -12,9 +12,22 @@ namespace Host
         public static void Boot(string firstScene)
         {
             Engine.Reset();
+            ApplyProjectSettings();
             Scenes.Register();
             Engine.Deferred(Persistent.Create);
             SceneManager.LoadScene(firstScene);
+        }
+
+        /// <summary>
+        /// The project's physics settings: pickups meet the player and nothing else.
+        /// </summary>
+        private static void ApplyProjectSettings()
+        {
+            int pickups = LayerMask.NameToLayer(GameplayAssets.layerPickups);
+            for (int layer = 0; layer < 32; layer++)
+            {
+                Physics2D.IgnoreLayerCollision(pickups, layer, layer != LayerMask.NameToLayer(GameplayAssets.layerPlayer));
+            }
         }
 
         /// <summary>

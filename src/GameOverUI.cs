@@ -187,6 +187,8 @@ public class GameOverUI : MonoBehaviour
 
     private void SetSkipAllowed(bool allowed)
     {
+        allowSkip = allowed;
+        skipDelays.enabled = allowed;
     }
 
     /// <summary>
@@ -209,6 +211,7 @@ public class GameOverUI : MonoBehaviour
 
         ShowLeaderboard();
         ShowMoney();
+        moneyDisplay.preventCounting = false;
         ShowMenuPage();
         MoveTopStripToTop();
 

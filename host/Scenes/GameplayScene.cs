@@ -124,7 +124,6 @@ namespace Host
             // The EMP: the zone moves itself out from under the player in its Awake, before
             // PlayerShield's Awake switches it off.
             GameObject zone = Kit.Object("Shield", root);
-            zone.layer = GameplayAssets.Layer(GameplayAssets.layerPlayer);
             CircleCollider2D zoneTrigger = GameplayAssets.Circle(zone, 5f, true);
             Kit.Add<SpriteRenderer>(zone).sprite = Kit.Sprite("Shield");
             KnockbackZone knockbackZone = Kit.Add<KnockbackZone>(zone, "triggerCollider", zoneTrigger, "initialRadius", 5f,

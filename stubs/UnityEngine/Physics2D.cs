@@ -9,9 +9,25 @@ namespace UnityEngine
 
         private static Dictionary<long, (Collider2D, Collider2D)> touching = new Dictionary<long, (Collider2D, Collider2D)>();
 
+        private static readonly HashSet<int> ignoredLayerPairs = new HashSet<int>();
+
         internal static void Reset()
         {
             touching.Clear();
+            ignoredLayerPairs.Clear();
+        }
+
+        /// <summary>The layer collision matrix of the project's physics settings.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            int key = LayerPair(layer1, layer2);
+            if (ignore) ignoredLayerPairs.Add(key);
+            else ignoredLayerPairs.Remove(key);
+        }
+
+        private static int LayerPair(int layer1, int layer2)
+        {
+            return System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2);
         }
 
         private static List<Collider2D> LiveColliders()
@@ -40,6 +56,7 @@ namespace UnityEngine
                 {
                     Collider2D a = live[i], b = live[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
+                    if (ignoredLayerPairs.Contains(LayerPair(a.gameObject.layer, b.gameObject.layer))) continue;
                     if (ReferenceEquals(a.gameObject, b.gameObject) || !Overlap(a, b)) continue;
                     Rigidbody2D body = a.attachedRigidbody;
                     if (body != null && ReferenceEquals(body, b.attachedRigidbody)) continue;
