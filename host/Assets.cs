@@ -42,7 +42,9 @@ namespace Host
 
         public static void Create()
         {
-            appConfig = Kit.Asset<AppConfig>("AppConfig", "platform", AppConfig.Platform.GameJolt, "buildVersion", 10, "buildVersionFriendly", "1.0.10");
+            // Saves last written by a build before 8 are wiped on load.
+            appConfig = Kit.Asset<AppConfig>("AppConfig", "platform", AppConfig.Platform.GameJolt, "buildVersion", 10, "buildVersionFriendly", "1.0.10",
+                "deleteSaveIfEarlierThanVersion", 8);
 
             difficultyConfigs = new[]
             {

@@ -9,13 +9,14 @@ namespace Host
     /// <summary>
     /// The player's hands: one command a line, "FRAME VERB ARGS", '#' starts a comment.
     /// press ACTION (down for that frame only), hold ACTION, release ACTION, axis ACTION VALUE,
-    /// click OBJECTNAME, key KEYCODE, screen, quit.
+    /// click OBJECTNAME, key KEYCODE, button NAME (a legacy input button), screen, quit.
     /// </summary>
     public class InputScript
     {
         private readonly List<string[]> commands = new List<string[]>();
         private readonly List<string> releaseNextFrame = new List<string>();
         private readonly List<KeyCode> keysUpNextFrame = new List<KeyCode>();
+        private readonly List<string> buttonsUpNextFrame = new List<string>();
 
         public bool quit;
 
@@ -61,6 +62,11 @@ namespace Host
                 Input.SetKey(key, false);
             }
             keysUpNextFrame.Clear();
+            foreach (string button in buttonsUpNextFrame)
+            {
+                Input.SetButton(button, false);
+            }
+            buttonsUpNextFrame.Clear();
 
             bool screen = false;
             foreach (string[] words in commands)
@@ -91,6 +97,10 @@ namespace Host
                         KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[2]);
                         Input.SetKey(key, true);
                         keysUpNextFrame.Add(key);
+                        break;
+                    case "button":
+                        Input.SetButton(words[2], true);
+                        buttonsUpNextFrame.Add(words[2]);
                         break;
                     case "screen":
                         screen = true;

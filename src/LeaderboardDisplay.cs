@@ -66,7 +66,8 @@ public class LeaderboardDisplay : MonoBehaviour
     }
 
     /// <summary>
-    /// Downloads the board for the current stage and shows its first page when it arrives.
+    /// Downloads the board for the current stage and shows its first page when it arrives. Its top
+    /// score is fetched too, for the next TeaserDisplay to show.
     /// </summary>
     public static void DisplayScores(Mode mode)
     {
@@ -81,6 +82,7 @@ public class LeaderboardDisplay : MonoBehaviour
 
         WaitingForDownload(true);
         GameJoltScript.DownloadScores();
+        Teasers.GetTeaser();
     }
 
     public static void ShowNextPage()

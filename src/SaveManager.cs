@@ -257,8 +257,10 @@ public static class SaveManager
 
     public static void DeleteAllData()
     {
-        // Removes the file named by the settings. The in-memory cache is not cleared here.
+        // Removes the file named by the settings, then starts an empty cache from it, so the old
+        // data is neither loaded nor written back.
         ES3.DeleteFile(settings);
+        cache = new ES3File(settings);
         Debug.Log("<b>DATA DELETED.</b>");
     }
 

@@ -62,6 +62,7 @@ namespace Rewired
         {
             { "MoveH", 0 }, { "MoveV", 0 }, { "Boost", 0 }, { "Grapple", 0 }, { "EMP", 0 }, { "Nuke", 0 }, { "Pause", 0 },
             { "UISubmit", 1 }, { "UICancel", 1 }, { "UIHorizontal", 1 }, { "UIVertical", 1 }, { "LeaderboardMode", 1 },
+            { "OptionsMenu1", 1 }, { "OptionsMenu2", 1 },
             { "SkipDelays", 2 }
         };
 
