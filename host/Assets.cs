@@ -49,8 +49,8 @@ namespace Host
             difficultyConfigs = new[]
             {
                 Stage(0, App.DifficultyMode.Easy, 1.0f, 1.0f, 1, true),
-                Stage(1, App.DifficultyMode.Normal, 1.25f, 1.25f, 2, false),
-                Stage(2, App.DifficultyMode.Hard, 1.5f, 1.6f, 3, false),
+                Stage(1, App.DifficultyMode.Normal, 1.25f, 0.8f, 2, false),
+                Stage(2, App.DifficultyMode.Hard, 1.5f, 0.6f, 3, false),
             };
             lockNormal = Kit.Asset<ButtonLockConfig>("Lock_Normal", "levelReached", 5);
             lockHard = Kit.Asset<ButtonLockConfig>("Lock_Hard", "levelReached", 5);
@@ -133,6 +133,9 @@ namespace Host
             }
         }
 
+        /// <summary>
+        /// attackRate multiplies the delay before an enemy shoots: below 1 shoots sooner.
+        /// </summary>
         private static DifficultyConfig Stage(int index, App.DifficultyMode difficulty, float speed, float attackRate, int scoreMultiplier, bool tutorials)
         {
             return Kit.Asset<DifficultyConfig>("Stage" + index + "_" + difficulty,

@@ -8,7 +8,8 @@ namespace Host
 {
     /// <summary>
     /// What the player would see, as text: the loaded scenes, the selected UI object, every
-    /// active UI Text as "path: text", and where the things in the world are.
+    /// active UI Text as "path: text", filled images as "path: [60%]", images showing a sprite
+    /// other than their own as "path: <sprite>", and where the things in the world are.
     /// </summary>
     public static class ScreenPrinter
     {
@@ -34,6 +35,15 @@ namespace Host
                 if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
                 {
                     sb.AppendLine(PathOf(go.transform) + ": " + text.text.Replace("\n", " / "));
+                }
+                Image image = go.GetComponent<Image>();
+                if (image != null && image.enabled && image.type == Image.Type.Filled)
+                {
+                    sb.AppendLine(PathOf(go.transform) + ": [" + Mathf.RoundToInt(image.fillAmount * 100f) + "%]");
+                }
+                else if (image != null && image.enabled && image.sprite != null && image.sprite.name != go.name)
+                {
+                    sb.AppendLine(PathOf(go.transform) + ": <" + image.sprite.name + ">");
                 }
             }
             List<string> world = new List<string>();

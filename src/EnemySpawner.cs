@@ -5,8 +5,9 @@ using UnityEngine;
 
 /// <summary>
 /// Spawns each wave's enemies from the pool over time and tracks the live ones. A wave is its kill
-/// target plus a few spares; later waves (and harder stages) mix in more enemy kinds, more
-/// second-tier enemies and more shields.
+/// target plus a few spares; later waves (and harder stages) mix in more enemy kinds and more
+/// second-tier enemies. Whether an enemy has a shield is its prefab's to say (Enemy.hasShield
+/// with its shield sprite).
 /// </summary>
 public class EnemySpawner : MonoBehaviour
 {
@@ -30,8 +31,6 @@ public class EnemySpawner : MonoBehaviour
     [SerializeField] private int extraEnemiesPerWave = 2;
     [SerializeField] private float tierOneChancePerWave = 0.05f;
     [SerializeField] private float tierOneChanceMax = 0.5f;
-    [SerializeField] private float shieldChancePerWave = 0.03f;
-    [SerializeField] private float shieldChanceMax = 0.3f;
 
     [Header("Timing")]
     [Tooltip("The spawn effect plays this long before its enemy appears.")]
@@ -102,7 +101,6 @@ public class EnemySpawner : MonoBehaviour
         // Starts moving away from the player.
         int initialX = (position.x >= Player.instance.t.position.x) ? 1 : -1;
         e.InitialiseEnemy(tier, initialX);
-        e.hasShield = EggHelper.RandomChance(Mathf.Min(shieldChancePerWave * wave, shieldChanceMax));
 
         liveEnemies.Add(e);
     }

@@ -328,6 +328,7 @@ namespace Host
         private static Image FilledMask(string name, GameObject parent, out Image bar)
         {
             Image mask = Ui.Image(name, parent);
+            mask.type = Image.Type.Filled;
             mask.fillAmount = 1f;
             bar = Ui.Image("Bar", mask.gameObject);
             return mask;
