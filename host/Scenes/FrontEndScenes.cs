@@ -313,7 +313,7 @@ namespace Host
         {
             MenuPage page = menus.leaderboards;
             Ui.Heading(page, Terms.leaderboards);
-            LeaderboardRows(page);
+            Ui.Leaderboard("Board", page.gameObject);
             DisplayLeaderboardFromMenuPage display = Kit.Add<DisplayLeaderboardFromMenuPage>(page.gameObject);
             Ui.EventsOnShow(page).AddListener(display.DisplayLeaderboard);
 
@@ -333,23 +333,6 @@ namespace Host
             Ui.LocalisedButton<ButtonOutputOpenLeaderboard>("OpenLeaderboard", items, Terms.leaderboards);
             ButtonOutputChangeMenuPage back = Ui.LocalisedButton<ButtonOutputChangeMenuPage>("Back", items, Terms.back, "newMenuPage", menus.mainMenu);
             Ui.Fill(page, next, back);
-        }
-
-        /// <summary>
-        /// The board: ten rows of rank, name and score, and the status line.
-        /// </summary>
-        private static void LeaderboardRows(MenuPage page)
-        {
-            GameObject board = Ui.Group("Board", page);
-            Text[] ranks = new Text[10], names = new Text[10], scores = new Text[10];
-            for (int i = 0; i < 10; i++)
-            {
-                GameObject row = Ui.Group("Row" + (i + 1), board);
-                ranks[i] = Ui.Text("Rank", row);
-                names[i] = Ui.Text("Name", row);
-                scores[i] = Ui.Text("Score", row);
-            }
-            Kit.Add<LeaderboardDisplay>(board, "rankTexts", ranks, "nameTexts", names, "scoreTexts", scores, "statusText", Ui.Text("Status", board, "", null, false));
         }
 
         private static ButtonOutputOpenURL Link(GameObject items, string name, OpenURL.URL url, OpenURL.URL steamUrl)

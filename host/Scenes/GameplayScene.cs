@@ -397,16 +397,7 @@ namespace Host
             Kit.Add<HighScoreText>(best.gameObject, "scoreToShow", "BestScore", "cText", best);
 
             GameObject leaderboardGroup = Ui.Group("LeaderboardGroup", root);
-            GameObject leaderboard = Ui.Group("Leaderboard", leaderboardGroup);
-            Text[] ranks = new Text[10], names = new Text[10], scores = new Text[10];
-            for (int i = 0; i < 10; i++)
-            {
-                GameObject row = Ui.Group("Row" + (i + 1), leaderboard);
-                ranks[i] = Ui.Text("Rank", row);
-                names[i] = Ui.Text("Name", row);
-                scores[i] = Ui.Text("Score", row);
-            }
-            Kit.Add<LeaderboardDisplay>(leaderboard, "rankTexts", ranks, "nameTexts", names, "scoreTexts", scores, "statusText", Ui.Text("Status", leaderboard, "", null, false));
+            GameObject leaderboard = Ui.Leaderboard("Leaderboard", leaderboardGroup);
 
             GameObject money = Ui.Group("Money", root);
             Kit.Add<Animator>(money);

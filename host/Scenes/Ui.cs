@@ -97,6 +97,24 @@ namespace Host
             return Group(name, parent.gameObject, active);
         }
 
+        /// <summary>
+        /// A LeaderboardDisplay with its ten rows of rank, name and score, and its status line.
+        /// </summary>
+        public static GameObject Leaderboard(string name, GameObject parent)
+        {
+            GameObject board = Group(name, parent);
+            Text[] ranks = new Text[10], names = new Text[10], scores = new Text[10];
+            for (int i = 0; i < 10; i++)
+            {
+                GameObject row = Group("Row" + (i + 1), board);
+                ranks[i] = Text("Rank", row);
+                names[i] = Text("Name", row);
+                scores[i] = Text("Score", row);
+            }
+            Kit.Add<LeaderboardDisplay>(board, "rankTexts", ranks, "nameTexts", names, "scoreTexts", scores, "statusText", Text("Status", board, "", null, false));
+            return board;
+        }
+
         public static GameObject Group(string name, GameObject parent, bool active = true)
         {
             GameObject go = Kit.Object(name, parent, active);
