@@ -68,6 +68,7 @@ namespace UnityEngine
                 if (c is Transform || c.destroyed) continue;
                 Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 clone.Attach(copy);
+                if (c is Behaviour behaviour) ((Behaviour)copy).enabled = behaviour.enabled;
                 map[c] = copy;
                 pairs.Add(new KeyValuePair<Component, Component>(c, copy));
             }
