@@ -23,10 +23,11 @@ namespace Host
         /// </summary>
         private static void ApplyProjectSettings()
         {
-            int pickups = LayerMask.NameToLayer(GameplayAssets.layerPickups);
+            int pickups = GameplayAssets.Layer(GameplayAssets.layerPickups);
+            int player = GameplayAssets.Layer(GameplayAssets.layerPlayer);
             for (int layer = 0; layer < 32; layer++)
             {
-                Physics2D.IgnoreLayerCollision(pickups, layer, layer != LayerMask.NameToLayer(GameplayAssets.layerPlayer));
+                Physics2D.IgnoreLayerCollision(pickups, layer, layer != player);
             }
         }
 

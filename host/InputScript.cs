@@ -13,10 +13,12 @@ namespace Host
     /// </summary>
     public class InputScript
     {
-        private readonly List<string[]> commands = new List<string[]>();
-        private readonly List<string> releaseNextFrame = new List<string>();
-        private readonly List<KeyCode> keysUpNextFrame = new List<KeyCode>();
-        private readonly List<string> buttonsUpNextFrame = new List<string>();
+        private readonly List<KeyValuePair<int, string[]>> commands = new List<KeyValuePair<int, string[]>>();
+
+        /// <summary>
+        /// What a press, key or button lets go of at the start of the next frame.
+        /// </summary>
+        private readonly List<Action> releaseNextFrame = new List<Action>();
 
         public bool quit;
 
@@ -36,8 +38,7 @@ namespace Host
                 {
                     continue;
                 }
-                int.Parse(words[0], CultureInfo.InvariantCulture);
-                script.commands.Add(words);
+                script.commands.Add(new KeyValuePair<int, string[]>(int.Parse(words[0], CultureInfo.InvariantCulture), words));
             }
             return script;
         }
@@ -52,34 +53,25 @@ namespace Host
         /// </summary>
         public bool Apply(int frame)
         {
-            foreach (string action in releaseNextFrame)
+            foreach (Action release in releaseNextFrame)
             {
-                Rewired.ReInput.SetButton(action, false);
+                release();
             }
             releaseNextFrame.Clear();
-            foreach (KeyCode key in keysUpNextFrame)
-            {
-                Input.SetKey(key, false);
-            }
-            keysUpNextFrame.Clear();
-            foreach (string button in buttonsUpNextFrame)
-            {
-                Input.SetButton(button, false);
-            }
-            buttonsUpNextFrame.Clear();
 
             bool screen = false;
-            foreach (string[] words in commands)
+            foreach (KeyValuePair<int, string[]> command in commands)
             {
-                if (int.Parse(words[0], CultureInfo.InvariantCulture) != frame)
+                if (command.Key != frame)
                 {
                     continue;
                 }
+                string[] words = command.Value;
                 switch (words[1])
                 {
                     case "press":
                         Rewired.ReInput.SetButton(words[2], true);
-                        releaseNextFrame.Add(words[2]);
+                        releaseNextFrame.Add(() => Rewired.ReInput.SetButton(words[2], false));
                         break;
                     case "hold":
                         Rewired.ReInput.SetButton(words[2], true);
@@ -96,11 +88,11 @@ namespace Host
                     case "key":
                         KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[2]);
                         Input.SetKey(key, true);
-                        keysUpNextFrame.Add(key);
+                        releaseNextFrame.Add(() => Input.SetKey(key, false));
                         break;
                     case "button":
                         Input.SetButton(words[2], true);
-                        buttonsUpNextFrame.Add(words[2]);
+                        releaseNextFrame.Add(() => Input.SetButton(words[2], false));
                         break;
                     case "screen":
                         screen = true;

@@ -146,14 +146,7 @@ namespace Host
         /// </summary>
         public static Sprite Sprite(string name)
         {
-            Sprite sprite = Sprite_Create();
-            sprite.name = name;
-            return sprite;
-        }
-
-        private static Sprite Sprite_Create()
-        {
-            return (Sprite)Activator.CreateInstance(typeof(Sprite), true);
+            return new Sprite { name = name };
         }
 
         /// <summary>
@@ -161,9 +154,7 @@ namespace Host
         /// </summary>
         public static AudioClip Clip(string name)
         {
-            AudioClip clip = (AudioClip)Activator.CreateInstance(typeof(AudioClip), true);
-            clip.name = name;
-            return clip;
+            return new AudioClip { name = name };
         }
     }
 }

@@ -25,6 +25,7 @@ namespace Host
             sb.AppendLine("scenes: " + string.Join(", ", scenes));
             GameObject selected = UnityEngine.EventSystems.EventSystem.current == null ? null : UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
             sb.AppendLine("selected: " + (selected == null ? "(none)" : selected.name));
+            List<string> world = new List<string>();
             foreach (GameObject go in Engine.AllGameObjects())
             {
                 if (!go.activeInHierarchy)
@@ -45,12 +46,8 @@ namespace Host
                 {
                     sb.AppendLine(PathOf(go.transform) + ": <" + image.sprite.name + ">");
                 }
-            }
-            List<string> world = new List<string>();
-            foreach (GameObject go in Engine.AllGameObjects())
-            {
                 Collider2D body = go.GetComponent<Collider2D>();
-                if (go.activeInHierarchy && body != null && body.enabled)
+                if (body != null && body.enabled)
                 {
                     Vector3 p = go.transform.position;
                     world.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} ({1:0.0}, {2:0.0})", go.name, p.x, p.y));

@@ -6,6 +6,6 @@ public static class CoinCounter
 {
     public static void CoinAcquired()
     {
-        Coins.coins++;
+        Coins.AddCoins(1);
     }
 }

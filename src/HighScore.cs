@@ -36,42 +36,26 @@ public static class HighScore
     public static bool TrySetNewHighScore(int score)
     {
         App.DifficultyMode difficulty = App.difficultyConfig.difficulty;
+        bool newHighScore = score > GetHighScoreForSpecificDifficulty(difficulty);
 
         switch (difficulty)
         {
             case App.DifficultyMode.Easy:
                 AchievementManager.TryAchievementAgainstRequirement(Achievement.Score_Easy, score);
+                if (newHighScore) highScoreEasy = score;
                 break;
 
             case App.DifficultyMode.Normal:
                 AchievementManager.TryAchievementAgainstRequirement(Achievement.Score_Normal, score);
+                if (newHighScore) highScoreNormal = score;
                 break;
 
             case App.DifficultyMode.Hard:
                 AchievementManager.TryAchievementAgainstRequirement(Achievement.Score_Hard, score);
+                if (newHighScore) highScoreHard = score;
                 break;
         }
 
-        if (score <= GetHighScoreForSpecificDifficulty(difficulty))
-        {
-            return false;
-        }
-
-        switch (difficulty)
-        {
-            case App.DifficultyMode.Easy:
-                highScoreEasy = score;
-                break;
-
-            case App.DifficultyMode.Normal:
-                highScoreNormal = score;
-                break;
-
-            case App.DifficultyMode.Hard:
-                highScoreHard = score;
-                break;
-        }
-
-        return true;
+        return newHighScore;
     }
 }

@@ -40,11 +40,6 @@ public class LeaderboardDisplay : MonoBehaviour
     [Tooltip("Shows that scores are downloading or failed; hidden otherwise.")]
     [SerializeField] private Text statusText;
 
-    private void Awake()
-    {
-        instance = this;
-    }
-
     private void OnEnable()
     {
         instance = this;

@@ -16,12 +16,7 @@ namespace Tests
         /// </summary>
         private static Play Start(string scene = "Title", string save = null)
         {
-            string folder = Directory.CreateTempSubdirectory("program-test").FullName;
-            if (save != null)
-            {
-                File.WriteAllText(Path.Combine(folder, "SaveFile.es3"), save);
-            }
-            return Play.Start(scene, folder);
+            return Play.Start(scene, Play.FolderWithSave(save));
         }
 
         /// <summary>

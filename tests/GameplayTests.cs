@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using Host;
 using UnityEngine;
@@ -18,12 +17,7 @@ namespace Tests
     {
         private static Play Stage(string save = null)
         {
-            string folder = Directory.CreateTempSubdirectory("program-test").FullName;
-            if (save != null)
-            {
-                File.WriteAllText(Path.Combine(folder, "SaveFile.es3"), save);
-            }
-            return Play.Start("Gameplay", folder);
+            return Play.Start("Gameplay", Play.FolderWithSave(save));
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Tests
 
         public static Play Start(string scene = "Loading", string dataFolder = null, string gameJoltUser = null)
         {
-            dataFolder = dataFolder ?? Directory.CreateTempSubdirectory("program-test").FullName;
+            dataFolder = dataFolder ?? FolderWithSave(null);
             Environment.SetEnvironmentVariable("PROGRAM_DATA", dataFolder);
             Environment.SetEnvironmentVariable("PROGRAM_GAMEJOLT_USER", gameJoltUser);
             Rewired.ReInput.Reset();
@@ -44,6 +44,20 @@ namespace Tests
         }
 
         private static Action<string> lastPlay;
+
+        /// <summary>
+        /// A new save folder holding the given save file content (JSON, as the save stand-in writes
+        /// it); none for null.
+        /// </summary>
+        public static string FolderWithSave(string save)
+        {
+            string folder = Directory.CreateTempSubdirectory("program-test").FullName;
+            if (save != null)
+            {
+                File.WriteAllText(Path.Combine(folder, "SaveFile.es3"), save);
+            }
+            return folder;
+        }
 
         /// <summary>
         /// A new process starts with every static at its initial value: the first start records

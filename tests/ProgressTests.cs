@@ -145,9 +145,7 @@ namespace Tests
 
         private static string SaveWith(string entries)
         {
-            string folder = Directory.CreateTempSubdirectory("program-test").FullName;
-            File.WriteAllText(Path.Combine(folder, "SaveFile.es3"), "{" + entries + "}");
-            return folder;
+            return Play.FolderWithSave("{" + entries + "}");
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -52,10 +51,8 @@ namespace Host
         /// </summary>
         private static Menus BuildMenus()
         {
-            EventSystem system = Kit.Add<EventSystem>(Kit.Object("EventSystem"));
-            Kit.Add<UIInputManager>(Kit.Object("UIInputManager"), "eventSystem", system, "confirmButtonShortcut", Assets.shortcutConfirm);
             Menus menus = new Menus();
-            menus.manager = Kit.Add<MenuPageManager>(Kit.Object("MenuPageManager"));
+            menus.manager = Ui.MenuSystem();
             // SceneLoader cancels the pause of whatever scene it leaves; here pausing is never allowed.
             Kit.Add<GamePause>(Kit.Object("GamePause"));
             Kit.Add<SetCursorState>(Kit.Object("CursorState"), "iconDefault", Kit.Sprite("Cursor_Default"), "iconHidden", Kit.Sprite("Cursor_Hidden"), "iconUnlocked", Kit.Sprite("Cursor_Unlocked"));
@@ -268,8 +265,7 @@ namespace Host
 
         private static void Slider(GameObject items, string name, string term, VolumeLevels.VolumeType type)
         {
-            GameObject go = Kit.Object(name, items);
-            Kit.Add<RectTransform>(go);
+            GameObject go = Ui.Group(name, items);
             Slider slider = Kit.Add<Slider>(go);
             Ui.Text("Label", go, "", term);
             Image handle = Ui.Image("Handle", go);

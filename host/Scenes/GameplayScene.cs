@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -421,16 +420,13 @@ namespace Host
         /// </summary>
         private static void Menus(Hud hud)
         {
-            EventSystem system = Kit.Add<EventSystem>(Kit.Object("EventSystem"));
-            Kit.Add<UIInputManager>(Kit.Object("UIInputManager"), "eventSystem", system, "confirmButtonShortcut", Assets.shortcutConfirm);
-            Kit.Add<MenuPageManager>(Kit.Object("MenuPageManager"));
+            Ui.MenuSystem();
 
             GameObject pauseItems = Ui.Group("Items", hud.pausePage);
             ButtonOutputUnpause resume = Ui.LocalisedButton<ButtonOutputUnpause>("Resume", pauseItems, "BUTTON_LABEL_Resume");
             resume.automaticallyEnableInputAfterPress = false;
             Ui.LocalisedButton<ButtonOutputLoadScene>("QuitToTitle", pauseItems, "BUTTON_LABEL_Title", "scene", ButtonOutputLoadScene.SceneID.Title, "fadeToBlack", true);
-            hud.pausePage.firstHighlightedButton = resume.GetComponent<Selectable>();
-            hud.pausePage.cancelButton = Ui.Prompt(resume);
+            Ui.Fill(hud.pausePage, resume, resume);
 
             GameObject items = Ui.Group("Items", hud.gameOverPage);
             ButtonOutputLoadScene retry = Ui.LocalisedButton<ButtonOutputLoadScene>("Retry", items, "BUTTON_LABEL_Retry",

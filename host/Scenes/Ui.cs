@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -9,11 +10,9 @@ namespace Host
     /// </summary>
     public static class Ui
     {
-        public static GameObject Canvas(string name, Transform parent = null)
+        public static GameObject Canvas(string name)
         {
-            GameObject go = Kit.Object(name, parent);
-            Kit.Add<RectTransform>(go);
-            return go;
+            return Group(name, (GameObject)null);
         }
 
         /// <summary>
@@ -21,8 +20,7 @@ namespace Host
         /// </summary>
         public static Text Text(string name, GameObject parent, string text = "", string term = null, bool active = true)
         {
-            GameObject go = Kit.Object(name, parent, active);
-            Kit.Add<RectTransform>(go);
+            GameObject go = Group(name, parent, active);
             Text t = Kit.Add<Text>(go);
             t.text = text;
             if (term != null)
@@ -34,11 +32,21 @@ namespace Host
 
         public static Image Image(string name, GameObject parent, bool active = true)
         {
-            GameObject go = Kit.Object(name, parent, active);
-            Kit.Add<RectTransform>(go);
+            GameObject go = Group(name, parent, active);
             Image image = Kit.Add<Image>(go);
             image.sprite = Kit.Sprite(name);
             return image;
+        }
+
+        /// <summary>
+        /// A scene's menu system: EventSystem, UIInputManager and MenuPageManager (initialPage left
+        /// empty).
+        /// </summary>
+        public static MenuPageManager MenuSystem()
+        {
+            EventSystem system = Kit.Add<EventSystem>(Kit.Object("EventSystem"));
+            Kit.Add<UIInputManager>(Kit.Object("UIInputManager"), "eventSystem", system, "confirmButtonShortcut", Assets.shortcutConfirm);
+            return Kit.Add<MenuPageManager>(Kit.Object("MenuPageManager"));
         }
 
         /// <summary>
@@ -47,8 +55,7 @@ namespace Host
         /// </summary>
         public static MenuPage Page(string name, GameObject parent)
         {
-            GameObject go = Kit.Object(name, parent);
-            Kit.Add<RectTransform>(go);
+            GameObject go = Group(name, parent);
             Kit.Add<Animator>(go);
             return Kit.Add<MenuPage>(go);
         }
@@ -60,8 +67,7 @@ namespace Host
         /// </summary>
         public static T Button<T>(string name, GameObject parent, string label, params object[] outputFields) where T : ButtonOutput
         {
-            GameObject go = Kit.Object(name, parent);
-            Kit.Add<RectTransform>(go);
+            GameObject go = Group(name, parent);
             Kit.Add<Image>(go);
             Button button = Kit.Add<Button>(go);
             Animator animator = Kit.Add<Animator>(go);
@@ -97,6 +103,13 @@ namespace Host
             return Group(name, parent.gameObject, active);
         }
 
+        public static GameObject Group(string name, GameObject parent, bool active = true)
+        {
+            GameObject go = Kit.Object(name, parent, active);
+            Kit.Add<RectTransform>(go);
+            return go;
+        }
+
         /// <summary>
         /// A LeaderboardDisplay with its ten rows of rank, name and score, and its status line.
         /// </summary>
@@ -113,13 +126,6 @@ namespace Host
             }
             Kit.Add<LeaderboardDisplay>(board, "rankTexts", ranks, "nameTexts", names, "scoreTexts", scores, "statusText", Text("Status", board, "", null, false));
             return board;
-        }
-
-        public static GameObject Group(string name, GameObject parent, bool active = true)
-        {
-            GameObject go = Kit.Object(name, parent, active);
-            Kit.Add<RectTransform>(go);
-            return go;
         }
 
         /// <summary>

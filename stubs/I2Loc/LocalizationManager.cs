@@ -141,6 +141,12 @@ namespace I2.Loc
             List<string> row = new List<string>();
             StringBuilder field = new StringBuilder();
             bool quoted = false;
+            void EndField()
+            {
+                row.Add(field.ToString().Replace("\\n", "\n"));
+                field.Clear();
+            }
+
             for (int i = 0; i < text.Length; i++)
             {
                 char c = text[i];
@@ -166,8 +172,7 @@ namespace I2.Loc
                 }
                 else if (c == ',')
                 {
-                    row.Add(field.ToString().Replace("\\n", "\n"));
-                    field.Clear();
+                    EndField();
                 }
                 else if (c == '\n' || c == '\r')
                 {
@@ -175,8 +180,7 @@ namespace I2.Loc
                     {
                         i++;
                     }
-                    row.Add(field.ToString().Replace("\\n", "\n"));
-                    field.Clear();
+                    EndField();
                     rows.Add(row);
                     row = new List<string>();
                 }
@@ -187,7 +191,7 @@ namespace I2.Loc
             }
             if (field.Length > 0 || row.Count > 0)
             {
-                row.Add(field.ToString().Replace("\\n", "\n"));
+                EndField();
                 rows.Add(row);
             }
             return rows;

@@ -40,7 +40,7 @@ namespace UnityEngine
             }
             else
             {
-                clone.sceneHandle = Engine.NewObjectScene();
+                clone.sceneHandle = SceneManagement.SceneManager.SceneForNewObjects();
                 clone.transform.position = source.transform.position;
                 clone.transform.rotation = source.transform.rotation;
             }

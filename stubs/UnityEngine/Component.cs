@@ -6,7 +6,6 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject owner;
-        internal long serial;
         internal bool awoken;
         internal bool isOn;
         internal bool started;

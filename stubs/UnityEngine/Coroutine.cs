@@ -7,12 +7,10 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
         internal double resumeTime;
         internal int waitFrame;
-        internal bool endOfFrame;
         internal bool done;
     }
 }

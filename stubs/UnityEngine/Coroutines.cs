@@ -23,7 +23,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = owner, routine = routine };
+            Coroutine co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             running.Add(co);
             Step(co);
@@ -35,14 +35,6 @@ namespace UnityEngine
             if (co != null) co.done = true;
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in running)
-            {
-                if (ReferenceEquals(co.owner, owner) && co.routine == routine) co.done = true;
-            }
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine co in running)
@@ -51,13 +43,12 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Resumes every coroutine whose wait is over (the end-of-frame ones when endOfFrame).</summary>
-        internal static void Run(bool endOfFrame)
+        /// <summary>Resumes every coroutine whose wait is over.</summary>
+        internal static void Run()
         {
             foreach (Coroutine co in running.ToArray())
             {
-                if (co.done || co.endOfFrame != endOfFrame) continue;
-                if (!endOfFrame && co.waitFrame >= Engine.frameCount) continue;
+                if (co.done || co.waitFrame >= Engine.frameCount) continue;
                 if (co.waitFor is Coroutine other && !other.done) continue;
                 if (co.waitFor is AsyncOperation operation && !operation.isDone) continue;
                 if (co.resumeTime > Time.scaledTime + 1e-6) continue;
@@ -93,7 +84,6 @@ namespace UnityEngine
                 co.waitFrame = Engine.frameCount;
                 co.waitFor = null;
                 co.resumeTime = 0;
-                co.endOfFrame = false;
                 if (yielded is IEnumerator nested)
                 {
                     co.stack.Push(nested);

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal static readonly List<Component> components = new List<Component>();
         private static readonly List<Object> pendingDestroys = new List<Object>();
         private static readonly List<KeyValuePair<Object, double>> timedDestroys = new List<KeyValuePair<Object, double>>();
-        private static long nextSerial;
         private static int deferDepth;
         private static bool inFrame;
 
@@ -78,9 +77,8 @@ namespace UnityEngine
             }
             RunStarts();
             Broadcast("Update");
-            Coroutines.Run(false);
+            Coroutines.Run();
             Broadcast("LateUpdate");
-            Coroutines.Run(true);
             DestroyPending();
             SceneManager.ProcessPending();
             inFrame = false;
@@ -134,11 +132,6 @@ namespace UnityEngine
             return go.transform.root.gameObject.sceneHandle == PrefabScene;
         }
 
-        internal static int NewObjectScene()
-        {
-            return SceneManager.SceneForNewObjects();
-        }
-
         internal static void Register(GameObject go)
         {
             gameObjects.Add(go);
@@ -146,7 +139,6 @@ namespace UnityEngine
 
         internal static void Register(Component c)
         {
-            c.serial = ++nextSerial;
             components.Add(c);
         }
 

@@ -18,12 +18,8 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name)
+        public GameObject(string name) : this(name, false, SceneManager.SceneForNewObjects())
         {
-            this.name = name;
-            sceneHandle = Engine.NewObjectScene();
-            Engine.Register(this);
-            Attach(new Transform());
         }
 
         internal GameObject(string name, bool rect, int scene)

@@ -108,13 +108,6 @@ namespace UnityEngine
             return Mathf.Abs(d.x) <= reach.x && Mathf.Abs(d.y) <= reach.y;
         }
 
-        public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit2D[] results = new RaycastHit2D[1];
-            CircleCastNonAlloc(origin, radius, direction, results, distance, layerMask);
-            return results[0];
-        }
-
         /// <summary>Sweeps a circle along direction; fills results with hits nearest first and returns how many.</summary>
         public static int CircleCastNonAlloc(Vector2 origin, float radius, Vector2 direction, RaycastHit2D[] results, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {

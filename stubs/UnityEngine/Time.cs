@@ -33,11 +33,6 @@ namespace UnityEngine
             get { return unscaledTimeValue > 0 ? FrameLength : 0f; }
         }
 
-        public static float realtimeSinceStartup
-        {
-            get { return (float)unscaledTimeValue; }
-        }
-
         public static int frameCount
         {
             get { return Engine.frameCount; }

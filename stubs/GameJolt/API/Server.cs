@@ -29,7 +29,7 @@ namespace GameJolt.API
         /// </summary>
         internal static void Request(Action request, int frames = 1)
         {
-            _ = Core.MonoSingleton<GameJoltAPI>.Instance;
+            _ = GameJoltAPI.Instance;
             pending.Add(new KeyValuePair<int, Action>(Engine.frameCount + frames - 1, request));
         }
 

@@ -77,8 +77,7 @@ namespace UnityEngine.EventSystems
         public void Click(GameObject target)
         {
             Selectable selectable = target.GetComponent<Selectable>();
-            if (selectable != null && selectable.IsActive() && selectable.IsInteractable()
-                && selectable.navigation.mode != Navigation.Mode.None)
+            if (selectable != null && selectable.IsNavigable())
             {
                 SetSelectedGameObject(target, new PointerEventData(this));
             }

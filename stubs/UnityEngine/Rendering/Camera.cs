@@ -41,12 +41,6 @@ namespace UnityEngine
             get { return 1080; }
         }
 
-        public float orthographicSize
-        {
-            get { return m_OrthographicSize; }
-            set { m_OrthographicSize = value; }
-        }
-
         private float PixelsPerUnit
         {
             get { return pixelHeight / (2f * m_OrthographicSize); }

@@ -38,11 +38,6 @@ namespace UnityEngine.SceneManagement
             get { return scenes.Count; }
         }
 
-        public static Scene GetActiveScene()
-        {
-            return new Scene(activeHandle);
-        }
-
         public static Scene GetSceneAt(int index)
         {
             return new Scene(scenes[index].handle);
@@ -65,11 +60,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loads at the end of the current frame; called from the host outside a frame, loads at once.</summary>
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            if (!builders.ContainsKey(sceneName))
-            {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
-                return;
-            }
+            if (!IsInBuild(sceneName)) return;
             if (Engine.InFrame || loading) pendingLoads.Add(new KeyValuePair<string, LoadSceneMode>(sceneName, mode));
             else Load(sceneName, mode);
         }
@@ -82,11 +73,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Progress reaches 0.9 over a few frames; the load then happens once allowSceneActivation is true.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
-            if (!builders.ContainsKey(sceneName))
-            {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
-                return null;
-            }
+            if (!IsInBuild(sceneName)) return null;
             AsyncOperation operation = new AsyncOperation();
             operation.finish = () => Load(sceneName, mode);
             operations.Add(operation);
@@ -105,6 +92,14 @@ namespace UnityEngine.SceneManagement
             operation.finish = () => Unload(scene.handle);
             operations.Add(operation);
             return operation;
+        }
+
+        /// <summary>True if the scene has a builder; otherwise logs Unity's error.</summary>
+        private static bool IsInBuild(string sceneName)
+        {
+            if (builders.ContainsKey(sceneName)) return true;
+            Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
+            return false;
         }
 
         internal static void Reset()
@@ -195,10 +190,7 @@ namespace UnityEngine.SceneManagement
 
         private static void Unload(int handle)
         {
-            foreach (GameObject go in Engine.AllGameObjects())
-            {
-                if (go.transform.parent == null && go.sceneHandle == handle) Engine.DestroyNow(go);
-            }
+            foreach (GameObject go in new Scene(handle).GetRootGameObjects()) Engine.DestroyNow(go);
             scenes.RemoveAll(r => r.handle == handle);
             if (activeHandle == handle && scenes.Count > 0) activeHandle = scenes[0].handle;
         }

@@ -25,6 +25,14 @@ namespace UnityEngine.UI
             return m_Interactable;
         }
 
+        /// <summary>
+        /// Active, interactable and not left out of navigation: something the selection may go to.
+        /// </summary>
+        internal bool IsNavigable()
+        {
+            return IsActive() && IsInteractable() && m_Navigation.mode != Navigation.Mode.None;
+        }
+
         public virtual void Select()
         {
             EventSystem system = EventSystem.current;
@@ -67,8 +75,7 @@ namespace UnityEngine.UI
             for (int i = transform.GetSiblingIndex() + step; i >= 0 && i < parent.childCount; i += step)
             {
                 Selectable candidate = parent.GetChild(i).GetComponent<Selectable>();
-                if (candidate != null && candidate.IsActive() && candidate.IsInteractable()
-                    && candidate.navigation.mode != Navigation.Mode.None)
+                if (candidate != null && candidate.IsNavigable())
                 {
                     return candidate;
                 }

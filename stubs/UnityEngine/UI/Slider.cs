@@ -20,7 +20,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return m_Value; }
-            set { Set(value, true); }
+            set { Set(value); }
         }
 
         public SliderEvent onValueChanged
@@ -34,11 +34,11 @@ namespace UnityEngine.UI
             float step = (m_MaxValue - m_MinValue) * 0.1f;
             if (eventData.moveDir == MoveDirection.Right && IsActive() && IsInteractable())
             {
-                Set(m_Value + step, true);
+                Set(m_Value + step);
             }
             else if (eventData.moveDir == MoveDirection.Left && IsActive() && IsInteractable())
             {
-                Set(m_Value - step, true);
+                Set(m_Value - step);
             }
             else
             {
@@ -46,7 +46,7 @@ namespace UnityEngine.UI
             }
         }
 
-        private void Set(float input, bool sendCallback)
+        private void Set(float input)
         {
             float clamped = Mathf.Clamp(input, m_MinValue, m_MaxValue);
             if (clamped == m_Value)
@@ -54,10 +54,7 @@ namespace UnityEngine.UI
                 return;
             }
             m_Value = clamped;
-            if (sendCallback)
-            {
-                m_OnValueChanged.Invoke(clamped);
-            }
+            m_OnValueChanged.Invoke(clamped);
         }
     }
 }
