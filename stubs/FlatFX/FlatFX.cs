@@ -1,5 +1,4 @@
-// Stand-in for FlatFX (FlatFX package): an effects renderer; keeps the effects asked for (where, which setting, which mode), draws nothing.
-using System.Collections.Generic;
+// Stand-in for FlatFX (FlatFX package): an effects renderer; draws nothing.
 using UnityEngine;
 
 public class FlatFX : MonoBehaviour
@@ -9,23 +8,10 @@ public class FlatFX : MonoBehaviour
         World
     }
 
-    /// <summary>
-    /// One effect asked for: its position, its settings index and how it was spawned.
-    /// </summary>
-    public struct Effect
-    {
-        public Vector2 position;
-        public int settingsIndex;
-        public SpawnMode mode;
-    }
-
     public FlatFXParticleSettings[] settings = NewSettings(8);
-
-    public readonly List<Effect> effectsAdded = new List<Effect>();
 
     public void AddEffect(Vector2 position, int effectNumber)
     {
-        effectsAdded.Add(new Effect { position = position, settingsIndex = effectNumber, mode = SpawnMode.World });
     }
 
     /// <summary>
@@ -33,7 +19,6 @@ public class FlatFX : MonoBehaviour
     /// </summary>
     public void AddEffect(Vector2 position, SpawnMode mode)
     {
-        effectsAdded.Add(new Effect { position = position, settingsIndex = 0, mode = mode });
     }
 
     private static FlatFXParticleSettings[] NewSettings(int count)

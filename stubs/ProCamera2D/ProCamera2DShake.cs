@@ -1,4 +1,4 @@
-// Stand-in for Com.LuisPedroFonseca.ProCamera2D.ProCamera2DShake (ProCamera2D package): camera shake by preset; keeps the last preset asked for and how many shakes were asked, moves nothing.
+// Stand-in for Com.LuisPedroFonseca.ProCamera2D.ProCamera2DShake (ProCamera2D package): camera shake by preset; warns on an unknown preset, moves nothing.
 using UnityEngine;
 
 namespace Com.LuisPedroFonseca.ProCamera2D
@@ -11,10 +11,6 @@ namespace Com.LuisPedroFonseca.ProCamera2D
         /// Presets 0 hit, 1 grab, 3 pop/death, 4 EMP, 5 nuke are used; 2 is unused.
         /// </summary>
         public int presetCount = 6;
-
-        public int lastPreset { get; private set; } = -1;
-
-        public int shakeCount { get; private set; }
 
         /// <summary>
         /// The ProCamera2DShake in the scenes, or a new one on its own GameObject if there is none.
@@ -36,10 +32,7 @@ namespace Com.LuisPedroFonseca.ProCamera2D
             if (presetIndex < 0 || presetIndex >= presetCount)
             {
                 Debug.LogWarning("No shake preset " + presetIndex);
-                return;
             }
-            lastPreset = presetIndex;
-            shakeCount++;
         }
     }
 }

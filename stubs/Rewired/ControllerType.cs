@@ -1,11 +1,7 @@
-// Stand-in for Rewired.ControllerType (Rewired input package): the kinds of controller.
+// Stand-in for Rewired.ControllerType (Rewired input package): the kind of a controller; none is named, as nothing asks for one.
 namespace Rewired
 {
     public enum ControllerType
     {
-        Keyboard,
-        Mouse,
-        Joystick,
-        Custom
     }
 }

@@ -16,11 +16,6 @@ namespace UnityEngine
             Write("", message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write("", message);
-        }
-
         public static void LogWarning(object message)
         {
             Write("Warning: ", message);
@@ -42,11 +37,6 @@ namespace UnityEngine
         }
 
         public static void LogException(Exception exception)
-        {
-            Write("Error: ", exception);
-        }
-
-        public static void LogException(Exception exception, Object context)
         {
             Write("Error: ", exception);
         }

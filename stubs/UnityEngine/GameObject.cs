@@ -57,11 +57,6 @@ namespace UnityEngine
             }
         }
 
-        public Scene scene
-        {
-            get { return new Scene(transform.root.gameObject.sceneHandle); }
-        }
-
         public void SetActive(bool value)
         {
             if (active == value) return;

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
         F1 = 282,
         F3 = 284,
         JoystickButton0 = 330,

@@ -11,12 +11,6 @@ namespace UnityEngine
 
         private int mask;
 
-        public int value
-        {
-            get { return mask; }
-            set { mask = value; }
-        }
-
         public static implicit operator int(LayerMask layerMask) { return layerMask.mask; }
         public static implicit operator LayerMask(int intVal) { return new LayerMask { mask = intVal }; }
 

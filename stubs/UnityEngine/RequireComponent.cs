@@ -9,13 +9,5 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent)
         {
         }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-        }
     }
 }

@@ -9,9 +9,5 @@ namespace UnityEngine
         public TextAreaAttribute()
         {
         }
-
-        public TextAreaAttribute(int minLines, int maxLines)
-        {
-        }
     }
 }

@@ -6,7 +6,6 @@ namespace UnityEngine.EventSystems
         Left,
         Up,
         Right,
-        Down,
-        None
+        Down
     }
 }

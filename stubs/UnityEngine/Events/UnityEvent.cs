@@ -23,11 +23,6 @@ namespace UnityEngine.Events
                 method = call.Method;
             }
 
-            internal bool Is(Delegate call)
-            {
-                return ReferenceEquals(target, call.Target) && method == call.Method;
-            }
-
             internal T Make<T>() where T : Delegate
             {
                 return (T)Delegate.CreateDelegate(typeof(T), target, method);
@@ -39,11 +34,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call)
         {
             listeners.Add(new Listener(call));
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.RemoveAll(l => l.Is(call));
         }
 
         public void Invoke()

@@ -14,11 +14,6 @@ namespace UnityEngine.Events
             listeners.Add(new UnityEvent.Listener(call));
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.RemoveAll(l => l.Is(call));
-        }
-
         public void Invoke(T0 arg0)
         {
             foreach (UnityEvent.Listener listener in listeners.ToArray())

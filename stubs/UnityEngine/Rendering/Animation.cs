@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animation (legacy, Unity engine): plays a clip by name; isPlaying until the clip's length has passed (game time) or Stop.
+// Stand-in for UnityEngine.Animation (legacy, Unity engine): plays a clip by name, if it has one by that name; nothing moves.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         [SerializeField] private AnimationClip m_Clip;
         [SerializeField] private List<AnimationClip> m_Clips = new List<AnimationClip>();
-        private string playing;
-        private float endTime;
 
         /// <summary>
         /// The default clip, played by Play().
@@ -17,11 +15,6 @@ namespace UnityEngine
         {
             get { return m_Clip; }
             set { m_Clip = value; }
-        }
-
-        public bool isPlaying
-        {
-            get { return playing != null && Time.time < endTime; }
         }
 
         /// <summary>
@@ -59,14 +52,7 @@ namespace UnityEngine
                 Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
                 return false;
             }
-            playing = animation;
-            endTime = Time.time + found.length;
             return true;
-        }
-
-        public void Stop()
-        {
-            playing = null;
         }
     }
 }

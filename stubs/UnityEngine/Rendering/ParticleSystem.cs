@@ -52,11 +52,6 @@ namespace UnityEngine
             get { return new MainModule(this); }
         }
 
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public int particleCount { get; private set; }
 
         public void Play()

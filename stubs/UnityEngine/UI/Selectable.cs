@@ -8,12 +8,6 @@ namespace UnityEngine.UI
         [SerializeField] private bool m_Interactable = true;
         [SerializeField] private Navigation m_Navigation = Navigation.defaultNavigation;
 
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
-
         public Navigation navigation
         {
             get { return m_Navigation; }
@@ -31,16 +25,6 @@ namespace UnityEngine.UI
         internal bool IsNavigable()
         {
             return IsActive() && IsInteractable() && m_Navigation.mode != Navigation.Mode.None;
-        }
-
-        public virtual void Select()
-        {
-            EventSystem system = EventSystem.current;
-            if (system == null || system.alreadySelecting)
-            {
-                return;
-            }
-            system.SetSelectedGameObject(gameObject);
         }
 
         /// <summary>
