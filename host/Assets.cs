@@ -174,15 +174,15 @@ namespace Host
                 case Achievement.Grind_CollectCoins: return 100;
                 case Achievement.Grind_KillGhosts: return 3000;
                 case Achievement.Grind_StunEnemies: return 200;
-                case Achievement.DeflectEnemiesWithShield: return 5;
+                case Achievement.DeflectEnemiesWithShield: return 10;
                 case Achievement.PopChainOfSize: return 10;
-                case Achievement.PopChainOfSize_Large: return 20;
+                case Achievement.PopChainOfSize_Large: return 25;
                 case Achievement.Reach_Wave_Easy:
                 case Achievement.Reach_Wave_Normal:
                 case Achievement.Reach_Wave_Hard: return 10;
-                case Achievement.Score_Easy:
-                case Achievement.Score_Normal:
-                case Achievement.Score_Hard: return 50000;
+                case Achievement.Score_Easy: return 25000;
+                case Achievement.Score_Normal: return 50000;
+                case Achievement.Score_Hard: return 100000;
                 default: return 0;
             }
         }

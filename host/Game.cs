@@ -14,8 +14,13 @@ namespace Host
             Engine.Reset();
             ApplyProjectSettings();
             Scenes.Register();
-            Engine.Deferred(Persistent.Create);
-            SceneManager.LoadScene(firstScene);
+            // As if the kept objects stood in the first scene: their Awake runs first, and the
+            // scenes that they load come beside it.
+            Engine.Deferred(() =>
+            {
+                Persistent.Create();
+                SceneManager.LoadScene(firstScene);
+            });
         }
 
         /// <summary>

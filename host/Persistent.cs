@@ -6,8 +6,7 @@ namespace Host
     /// <summary>
     /// The objects that live across scenes, made once at boot and kept with DontDestroyOnLoad:
     /// App's start-up, the camera with its sound players, menu sounds, music, volume, the scene
-    /// loader and its fade, the achievement pop-up, the robot mods, controller icons and Game Jolt;
-    /// then the additive "BG_SceneManager" scene, whose manager keeps itself.
+    /// loader and its fade, the achievement pop-up, the robot mods, controller icons and Game Jolt.
     /// </summary>
     public static class Persistent
     {
@@ -59,9 +58,6 @@ namespace Host
                 "xboxX", Kit.Sprite("Xbox_X"), "xboxY", Kit.Sprite("Xbox_Y"), "xboxStart", Kit.Sprite("Xbox_Start"), "xboxBack", Kit.Sprite("Xbox_Back"),
                 "nxIconHandheld", Kit.Sprite("NX_Handheld"), "nxIconDual", Kit.Sprite("NX_Dual"), "nxIconFullKey", Kit.Sprite("NX_FullKey"),
                 "nxIconJoyLeft", Kit.Sprite("NX_JoyLeft"), "nxIconJoyRight", Kit.Sprite("NX_JoyRight"));
-
-            // Nothing in the game loads it, and the first scene's TitleScreen already needs it.
-            SceneLoader.LoadBackgroundSceneManager();
         }
 
         /// <summary>

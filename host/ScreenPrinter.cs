@@ -7,9 +7,10 @@ using UnityEngine.UI;
 namespace Host
 {
     /// <summary>
-    /// What the player would see, as text: the loaded scenes, the selected UI object, every
-    /// active UI Text as "path: text", filled images as "path: [60%]", images showing a sprite
-    /// other than their own as "path: <sprite>", and where the things in the world are.
+    /// What the player would see, as text: the loaded scenes, the display's resolution and mode,
+    /// the selected UI object, every active UI Text as "path: text", filled images as
+    /// "path: [60%]", images showing a sprite other than their own as "path: <sprite>", and where
+    /// the things in the world are.
     /// </summary>
     public static class ScreenPrinter
     {
@@ -23,6 +24,7 @@ namespace Host
             }
             sb.AppendLine("== screen at frame " + Time.frameCount + " ==");
             sb.AppendLine("scenes: " + string.Join(", ", scenes));
+            sb.AppendLine("display: " + Screen.width + "x" + Screen.height + " " + Screen.fullScreenMode);
             GameObject selected = UnityEngine.EventSystems.EventSystem.current == null ? null : UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
             sb.AppendLine("selected: " + (selected == null ? "(none)" : selected.name));
             List<string> world = new List<string>();

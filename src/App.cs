@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// App-wide state shared by every scene: the configs, the input player and a few flags. The host
-/// calls Initialise once at boot, before anything reads appConfig.
+/// App-wide state shared by every scene: the configs, the input player and a few flags. AppBoot, on
+/// the persistent App object, calls Initialise once at boot, before anything reads appConfig.
 /// </summary>
 public static class App
 {

@@ -8,7 +8,6 @@ public class AppConfig : ScriptableObject
     public enum Platform
     {
         GameJolt,
-        Itchio,
         Steam,
         NintendoSwitch
     }

@@ -1,4 +1,3 @@
-using EggTools;
 using UnityEngine;
 
 /// <summary>

@@ -11,8 +11,6 @@ public class Cutscene : MonoBehaviour
 {
     [SerializeField] private GameObject[] pages;
     [SerializeField] private MenuPage returnPage;
-    [Tooltip("Seconds before a fully typed page moves on by itself. 0 waits for UISubmit.")]
-    [SerializeField] private float autoAdvanceDelay;
 
     private const string actionSubmit = "UISubmit";
 
@@ -55,9 +53,8 @@ public class Cutscene : MonoBehaviour
                 }
             }
 
-            float pageDoneTime = Time.unscaledTime;
             yield return null;
-            while (!SubmitPressed() && (autoAdvanceDelay <= 0f || Time.unscaledTime < pageDoneTime + autoAdvanceDelay))
+            while (!SubmitPressed())
             {
                 yield return null;
             }

@@ -1,12 +1,28 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays sound effects through one AudioSource. A null clip is ignored, so optional sounds can be
-/// left empty.
+/// Plays sound effects through one AudioSource, kept at the master volume times the sound volume
+/// (also for plays that go straight through audioSource). A null clip is ignored, so optional
+/// sounds can be left empty.
 /// </summary>
 public class EggSoundPlayer : MonoBehaviour
 {
     public AudioSource audioSource;
+
+    private void OnEnable()
+    {
+        ApplyVolume();
+    }
+
+    private void Update()
+    {
+        ApplyVolume();
+    }
+
+    private void ApplyVolume()
+    {
+        audioSource.volume = AppSettings.volumeMaster * AppSettings.volumeSound;
+    }
 
     /// <summary>
     /// The pitch is picked at random within basePitch ± pitchVariation, e.g. 1 and 0.1 give 0.9
@@ -18,6 +34,7 @@ public class EggSoundPlayer : MonoBehaviour
         {
             return;
         }
+        ApplyVolume();
         audioSource.pitch = basePitch + Random.Range(-pitchVariation, pitchVariation);
         audioSource.PlayOneShot(clip);
     }
@@ -31,6 +48,7 @@ public class EggSoundPlayer : MonoBehaviour
         {
             return;
         }
+        ApplyVolume();
         audioSource.clip = clip;
         audioSource.pitch = 1f;
         audioSource.Play();

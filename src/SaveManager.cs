@@ -145,6 +145,12 @@ public static class SaveManager
 
         App.reviewedGame = cache.Load(keyReviewedGame, false);
 
+        string language = cache.Load(keyLanguage, "");
+        if (I2.Loc.LocalizationManager.HasLanguage(language))
+        {
+            I2.Loc.LocalizationManager.CurrentLanguage = language;
+        }
+
         EditorLog("<b>Save data loaded.</b>");
     }
 
@@ -248,6 +254,7 @@ public static class SaveManager
 
     public static void SaveLanguage()
     {
+        cache.Save(keyLanguage, I2.Loc.LocalizationManager.CurrentLanguage);
     }
 
     public static void SaveReviewedGame()

@@ -27,17 +27,33 @@ namespace Tests
             return frame + " axis UIVertical -1\n" + (frame + 1) + " axis UIVertical 0\n";
         }
 
+        /// <summary>
+        /// Steps of the menu stick to the left, a push every other frame from the given frame.
+        /// </summary>
+        private static string Left(int frame, int steps)
+        {
+            string input = "";
+            for (int i = 0; i < steps; i++)
+            {
+                input += (frame + 2 * i) + " axis UIHorizontal -1\n" + (frame + 2 * i + 1) + " axis UIHorizontal 0\n";
+            }
+            return input;
+        }
+
         private static string SpriteOf(string objectName, string child)
         {
             return Play.Find(objectName).transform.Find(child).GetComponent<Image>().sprite.name;
         }
 
         [Fact]
-        public void LoadingBarFillsAndTheSplashEndsByItselfOnTheSignInPage()
+        public void AppLoadsTheBackgroundScenesTheLoadingBarFillsAndTheSplashEndsByItselfOnTheSignInPage()
         {
             Play play = Start("Loading");
+            play.Run("", 5);
+            Assert.Contains("scenes: Loading, BG_Camera, BG_SceneManager\n", play.Screen());
+            Assert.Contains("LoadingBar: [0%]", play.Screen());
             play.Run("", 150);
-            Assert.Equal(1f, Play.Find("LoadingBar").GetComponent<Image>().fillAmount);
+            Assert.Contains("LoadingBar: [100%]", play.Screen());
 
             play.Run("", 580);
             Assert.Contains("scenes: Intro", play.Screen());
@@ -183,18 +199,15 @@ namespace Tests
         }
 
         [Fact]
-        public void OptionsSetVolumesAndTogglesThatTheSettingsSaveKeeps()
+        public void HalvedMasterAndSoundVolumesPlayTheNextMenuSoundAtAQuarterWhileMusicKeepsItsOwnLevel()
         {
             Play play = Start();
-            play.Run("70 press OptionsMenu1\n110 click MasterVolume\n" +
-                "115 axis UIHorizontal -1\n116 axis UIHorizontal 0\n117 axis UIHorizontal -1\n118 axis UIHorizontal 0\n" +
-                "120 click FullScreen\n130 click ControlIcons\n140 click CursorBehaviour\n150 press UICancel", 200);
-            Assert.Equal(0.8f, SaveManager.cache.Load("volumeMaster", 1f), 3);
-            Assert.False(Screen.fullScreen);
-
-            play.Run("210 press OptionsMenu1", 260);
-            Assert.Equal("Xbox_Submit", SpriteOf("ControlIcons", "IconPreview"));
-            Assert.Equal("Cursor_Unlocked", SpriteOf("CursorBehaviour", "CursorIcon"));
+            play.Run("70 press OptionsMenu1\n100 click MasterVolume\n" + Left(101, 5) + "120 click SoundVolume\n" + Left(121, 5), 135);
+            // Each step plays the slider's test sound through the camera's sound player.
+            AudioSource menuSound = CameraController.soundPlayer.audioSource;
+            Assert.Equal(Host.Assets.soundVolumeTest, menuSound.clip);
+            Assert.Equal(0.25f, menuSound.volume, 3);
+            Assert.Equal(0.5f, Play.Find("Music").GetComponent<AudioSource>().volume, 3);
         }
 
         [Fact]
@@ -261,12 +274,14 @@ namespace Tests
             play.Run("70 press OptionsMenu1\n110 click DeveloperAids", 120);
             string screen = play.Screen();
             Assert.Contains("DeveloperPanel/RewiredMaps: <color=#FFEB04FF>Gameplay: <color=#00FF00FF>True", screen);
-            Assert.Contains("scenes: Title, BG_Stage0, BG_Camera, BG_Stage1", screen);
-            Assert.Equal(1280, Screen.width);
+            Assert.Contains("scenes: Title, BG_Camera, BG_SceneManager, BG_Stage0, BG_Camera, BG_Stage1", screen);
+            Assert.Contains("display: 1280x720 Windowed", screen);
 
             play.Run("130 key F3\n140 click ControllerApplet", 150);
-            Assert.Equal(1920, Screen.width);
+            Assert.Contains("display: 1920x1080 FullScreenWindow", play.Screen());
             Assert.Contains("Error: Button not supported on this platform.", play.Log());
+            play.Run("160 key F3", 170);
+            Assert.Contains("display: 1280x720 Windowed", play.Screen());
         }
     }
 }

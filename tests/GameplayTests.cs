@@ -234,6 +234,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEmpThatKnocksBackTenGhostsUnlocksPushBackButFiveDoNot()
+        {
+            Play play = Stage();
+            play.Run("", 100);
+            foreach (int count in new[] { 5, 10 })
+            {
+                // Ghosts come in a ring around the robot, then the EMP goes off and runs out.
+                for (int i = 0; i < count; i++)
+                {
+                    float angle = 2f * Mathf.PI * i / count;
+                    Vector3 at = Player.instance.transform.position + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f) * 2.5f;
+                    ((PoolableEnemy)PoolManager.instance.SpawnPoolable(Poolable.ObjectType.Enemy0_SmallGhost, at)).enemy.InitialiseEnemy(0, 1);
+                }
+                play.Run((Time.frameCount + 1) + " press EMP", Time.frameCount + 120);
+                Assert.Equal(count == 10, play.Log().Contains("Achievement unlocked: DeflectEnemiesWithShield"));
+            }
+        }
+
+        [Fact]
         public void TheNukeKillsEveryGhostForScoreAndANukePieceIsKeptWhileAnEmptyStockRefuses()
         {
             Play play = Stage();

@@ -57,10 +57,34 @@ namespace Tests
             AppSettings.ControllerStyle style = AppSettings.controllerStyle;
             Assert.True(volume < 1f);
 
-            Play.Start("Title", first.dataFolder).Run("", 2);
+            Play second = Play.Start("Title", first.dataFolder).Run("100 click Options", 150);
             Assert.Equal(volume, AppSettings.volumeMaster);
             Assert.Equal(cursor, AppSettings.cursorHideBehaviour);
             Assert.Equal(style, AppSettings.controllerStyle);
+            Assert.Contains("ControlIcons/IconPreview: <Xbox_Submit>", second.Screen());
+            Assert.Contains("CursorBehaviour/CursorIcon: <Cursor_Unlocked>", second.Screen());
+        }
+
+        [Fact]
+        public void TheFullScreenChoiceComesBackAtTheNextStart()
+        {
+            Play first = Play.Start("Title");
+            first.Run("100 click Options\n160 click FullScreen", 170);
+            Engine.Quit();
+
+            Play second = Play.Start("Loading", first.dataFolder).Run("", 5);
+            Assert.Contains("display: 1920x1080 Windowed", second.Screen());
+        }
+
+        [Fact]
+        public void TheChosenLanguageComesBackOnTheNextRun()
+        {
+            Play first = Play.Start("Title");
+            first.Run("100 click Options\n160 click LanguageSelect\n170 click Japanese", 180);
+            Engine.Quit();
+
+            Play second = Play.Start("Title", first.dataFolder).Run("", 70);
+            Assert.Contains("MainMenu/Items/Play/Label: プレイ", second.Screen());
         }
 
         [Fact]

@@ -105,7 +105,7 @@ namespace Host
             Animations(powerupFx, "FX_AcquirePowerup", 0.5f);
 
             EggSoundPlayer sound = Ui.SoundPlayer(Kit.Object("SoundPlayer", root));
-            AudioSource dashSound = Kit.Add<AudioSource>(Kit.Object("DashSound", root));
+            AudioSource dashSound = Ui.SoundPlayer(Kit.Object("DashSound", root)).audioSource;
             dashSound.clip = Kit.Clip("Robot_Dash");
             dashSound.loop = true;
 

@@ -15,6 +15,7 @@ namespace Host
             Kit.Add<RectTransform>(screen);
             Animator animator = Kit.Add<Animator>(screen);
             Image bar = Ui.Image("LoadingBar", screen);
+            bar.type = Image.Type.Filled;
             Kit.Add<LoadingScreen>(screen, "loadingBar", bar, "cAnimator", animator);
         }
     }

@@ -50,7 +50,7 @@ namespace UnityEngine
             Physics2D.Reset();
             SceneManager.Reset();
             Input.Reset();
-            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Reset();
             Random.InitState(0);
             Screen.Reset();
             Cursor.visible = true;
