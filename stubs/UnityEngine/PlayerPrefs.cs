@@ -20,7 +20,8 @@ namespace UnityEngine
             {
                 if (values == null)
                 {
-                    values = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, int>>(File.ReadAllText(FilePath)) : new Dictionary<string, int>();
+                    string path = FilePath;
+                    values = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, int>>(File.ReadAllText(path)) : new Dictionary<string, int>();
                 }
                 return values;
             }
