@@ -99,7 +99,7 @@ public class Actor : MonoBehaviour {
 		// Add Death FX
 		if (deathEffectPoolable != 0) {
 			PoolManager.instance.SpawnPoolable(deathEffectPoolable, t.position);
-		} else {
+		} else if (deathEffect != null) {
 			Instantiate(deathEffect, t.position, Quaternion.identity);
 		}
 

@@ -56,9 +56,9 @@ public class ButtonOutputOptionToggle : ButtonOutput
 
     private void ToggleVsync()
     {
-        // Switches between off and 4, with no steps between.
+        // Switches between off and every vertical blank, with no steps between.
         if (QualitySettings.vSyncCount == 0)
-            QualitySettings.vSyncCount = 4;
+            QualitySettings.vSyncCount = 1;
         else
             QualitySettings.vSyncCount = 0;
     }

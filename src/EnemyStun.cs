@@ -67,6 +67,8 @@ public class EnemyStun : MonoBehaviour {
 	}
 
 	public void StunIndefinitely() {
+		// A fixed-duration stun's rotation curve must not overwrite the spin chosen here.
+		StopAllCoroutines();
 		expireAfterDelay = false;
 		if (EggHelper.RandomChance(0.5f)) {
 			cSpriteRotate.rotation.z = rotationSpeedOnStart;
@@ -80,6 +82,7 @@ public class EnemyStun : MonoBehaviour {
 	public void StunForFixedDuration (float duration, float xDirection) {
 		SetStunEndTime(duration);
 		StartStun();
+		StopAllCoroutines();
 		StartCoroutine(RotationSpeedCoroutine(duration, xDirection));
 	}
 

@@ -189,6 +189,7 @@ public class HUD : MonoBehaviour
 			{
 				popup.Despawn();
 				scorePopups.RemoveAt(i);
+				i--;
 			}
 		}
 	}

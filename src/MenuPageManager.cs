@@ -121,8 +121,8 @@ public class MenuPage : MonoBehaviour
 	/// </summary>
 	IEnumerator ShowPageCoroutine()
 	{
-		// Uses scaled time, unlike the manager's realtime waits.
-		yield return new WaitForSeconds(0.1f);
+		// Realtime, like the manager's waits, so pages change while timeScale is zero.
+		yield return new WaitForSecondsRealtime(0.1f);
 		SetHidden(false);
 		eventsOnShow.Invoke();
 	}
@@ -165,7 +165,7 @@ public class MenuPage : MonoBehaviour
 	/// </summary>
 	IEnumerator HidePageCoroutine()
 	{
-		yield return new WaitForSeconds(0.1f);
+		yield return new WaitForSecondsRealtime(0.1f);
 		SetHidden(true);
 	}
 

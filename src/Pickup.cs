@@ -157,6 +157,8 @@ public class Pickup : MonoBehaviour
         switch(despawnBehaviour)
         {
             case DespawnBehaviour.Destroy:
+                // Disabled now, as Destroy waits for the frame's end, so OnDisable unsubscribes at once.
+                gameObject.SetActive(false);
                 Destroy(gameObject);
                 break;
             case DespawnBehaviour.Deactivate:

@@ -110,9 +110,9 @@ public class PlayerGrapple : MonoBehaviour
 
             UpdateLinePoints();
 
-            // No new objects join the chain while dashing. Only the beam's drawn positions follow
-            // the player.
-            if (player.cMove.IsDashing()) { return; }
+            // No new objects join the chain while dashing (only the beam's drawn positions follow
+            // the player) or while it is being popped.
+            if (player.cMove.IsDashing() || inMiddleOfAttack) { return; }
 
             CheckLineToFirstGrappledEnemy();
 
@@ -485,6 +485,7 @@ public class PlayerGrapple : MonoBehaviour
         ReleaseEnemiesFromLine(lineIndex);
 
         grappled.RemoveRange(lineIndex, grappled.Count - lineIndex);
+        ScoreManager.SetMultiplier(grappled.Count);
        
         // Shrinks the drawn chain to match the remaining enemies before the next UpdateLinePoints.
         line2.positionCount = lineIndex;

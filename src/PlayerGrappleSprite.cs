@@ -58,6 +58,8 @@ public class PlayerGrappleSprite : MonoBehaviour
     {
         if (nearestEnemyOnPreviousFrame != null) { nearestEnemyOnPreviousFrame.SetShimmersActive(false); }
         if (nearestEnemy != null) { nearestEnemy.SetShimmersActive(false); }
+        // Forgotten so that the next nearest enemy, even the same one, is highlighted again.
+        nearestEnemy = null;
     }
 
     void UpdateGrabberSprite()

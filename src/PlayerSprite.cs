@@ -14,7 +14,8 @@ public class PlayerSprite : MonoBehaviour {
    /// </summary>
    void LateUpdate () {
       if(player.cGrapple.grappleActive) {
-         player.spriteRenderer.flipX = player.cGrappleSprite.grabberSpritePivot.rotation.eulerAngles.z < 0;
+         float angle = player.cGrappleSprite.grabberSpritePivot.rotation.eulerAngles.z;
+         player.spriteRenderer.flipX = angle > 90f && angle < 270f;
          return;
       }
       // With no movement, or purely vertical movement, the previous facing is kept.

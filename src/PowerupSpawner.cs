@@ -204,12 +204,12 @@ public class PowerupSpawner : MonoBehaviour
 
     private bool HealthShouldSpawnInSet()
     {
-        // A critical player also passes the not-max check below; this check only returns earlier.
+        // A critical player always gets health; one who is only hurt gets it by chance.
         if (Player.instance.HealthIsCritical())
         {
             return true;
         }
-        if (!Player.instance.HasMaxHealth())
+        if (!Player.instance.HasMaxHealth() && EggTools.EggHelper.RandomChance(chanceToSpawnHealthWhenNotFull))
         {
             return true;
         }

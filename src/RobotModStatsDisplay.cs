@@ -56,6 +56,12 @@ public class RobotModStatsDisplay : MonoBehaviour
         // group spacing.
         UpdateDoubleBreak();
         RefreshLabels();
+        // The stats follow with the same spacing and any mod equipped meanwhile; the first enable
+        // leaves them to Start.
+        if (currentCore != null)
+        {
+            GetCurrentMods();
+        }
     }
 
     void OnDisable()

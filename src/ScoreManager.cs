@@ -76,7 +76,11 @@ public class ScoreManager : MonoBehaviour
     {
         float score = instance.score;
         float highScore = HighScore.GetHighScoreForCurrentDifficulty();
-        // A high score of 0 makes this divide by zero and give infinity or NaN.
+        // With no high score yet there is nothing to progress towards.
+        if (highScore == 0f)
+        {
+            return 0f;
+        }
         return score / highScore;
     }
 }

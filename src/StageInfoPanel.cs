@@ -67,8 +67,7 @@ public class StageInfoPanel : MonoBehaviour
         difficultyText.text = GetDifficultyString(config.difficulty);
         bestScoreText.text = GetBestScoreString(config.difficulty);
         bestLevelText.text = GetBestLevelString(config.difficulty);
-        // Flavour text comes from App.difficultyConfig, not from the config argument.
-        flavourText.text = I2.Loc.LocalizationManager.GetTranslation(App.difficultyConfig.flavourTextLocalisationKey, true, 0, true, false, null, null);
+        flavourText.text = I2.Loc.LocalizationManager.GetTranslation(config.flavourTextLocalisationKey, true, 0, true, false, null, null);
 
         unlockedInfo.SetActive(true);
     }

@@ -199,7 +199,7 @@ namespace Tests
         }
 
         [Fact]
-        public void HalvedMasterAndSoundVolumesPlayTheNextMenuSoundAtAQuarterWhileMusicKeepsItsOwnLevel()
+        public void HalvedMasterAndSoundVolumesPlayTheNextMenuSoundAtAQuarterWhileMusicKeepsItsOwnLevelAndVsyncTurnsOffAndOn()
         {
             Play play = Start();
             play.Run("70 press OptionsMenu1\n100 click MasterVolume\n" + Left(101, 5) + "120 click SoundVolume\n" + Left(121, 5), 135);
@@ -208,6 +208,11 @@ namespace Tests
             Assert.Equal(Host.Assets.soundVolumeTest, menuSound.clip);
             Assert.Equal(0.25f, menuSound.volume, 3);
             Assert.Equal(0.5f, Play.Find("Music").GetComponent<AudioSource>().volume, 3);
+
+            play.Run("140 click Vsync", 150);
+            Assert.Equal(0, QualitySettings.vSyncCount);
+            play.Run("160 click Vsync", 170);
+            Assert.Equal(1, QualitySettings.vSyncCount);
         }
 
         [Fact]

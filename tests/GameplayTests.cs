@@ -190,9 +190,22 @@ namespace Tests
 
             Assert.True(Chain(3, 900));
             Assert.Contains("MultiplierValue: x3", play.Screen());
+            // From the right of the chain's first ghost the robot faces left, towards it.
+            Vector3 held = Player.instance.cGrapple.GetFirstGrappledEnemy().t.position;
+            Assert.True(Until(Time.frameCount + 120, () => Player.instance.transform.position.x > held.x + 1f, "", () => held + Vector3.right * 2f));
+            Assert.True(Player.instance.spriteRenderer.flipX);
+            Assert.Equal(3, Player.instance.cGrapple.GetChainLength());
+
+            Assert.True(Until(Time.frameCount + 600, () => Ghosts().FindAll(e => !e.IsGrappled()).Count >= 2));
             float before = Energy();
             play.Run((Time.frameCount + 1) + " press Grapple", Time.frameCount + 2);
             Assert.True(Energy() < before);
+            // Two ghosts that wander onto the beam while the chain pops are not taken in (the pop
+            // would then count a ghost twice and miss one).
+            List<Enemy> wanderers = Ghosts().FindAll(e => !e.IsGrappled());
+            Vector3 me = Player.instance.transform.position;
+            wanderers[0].t.position = me + (held - me) * 0.5f;
+            wanderers[1].t.position = me + (held - me) * 0.75f;
             play.Run("", Time.frameCount + 60);
             Assert.Equal(90, Score());
             Assert.Contains("ChainLength: 3 chain", play.Screen());
@@ -304,6 +317,25 @@ namespace Tests
             Assert.DoesNotContain("Powerup_", play.Screen());
             play.Run("", Time.frameCount + 400);
             Assert.DoesNotContain("Pickup", play.Screen());
+        }
+
+        [Fact]
+        public void ARobotHurtButNotCriticalIsOfferedHealthInSomePowerupSetsOnly()
+        {
+            Play play = Stage();
+            play.Run("", 60);
+            Player.instance.Damage(1);
+            Assert.Equal("Full Full Empty", Hearts());
+            int withHealth = 0;
+            for (int set = 0; set < 12; set++)
+            {
+                PowerupSpawner.instance.Spawn();
+                Assert.True(Until(Time.frameCount + 120, () => play.Screen().Split("Powerup_").Length - 1 == 3));
+                withHealth += play.Screen().Contains("Powerup_HealthHeart") ? 1 : 0;
+                PowerupSpawner.instance.PowerupChosen();
+                play.Run("", Time.frameCount + 2);
+            }
+            Assert.InRange(withHealth, 1, 11);
         }
 
         [Fact]

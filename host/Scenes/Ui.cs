@@ -146,8 +146,7 @@ namespace Host
         }
 
         /// <summary>
-        /// The page slides in from the right and out to the left (0.1 s each, in scaled time, so
-        /// not for pages used while the game is paused).
+        /// The page slides in from the right and out to the left (0.1 s each, in real time).
         /// </summary>
         public static void Slide(MenuPage page)
         {
