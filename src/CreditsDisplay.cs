@@ -99,13 +99,13 @@ public class CreditsDisplay : MonoBehaviour
 
     private void ShowCurrentPage()
     {
-        // Clamping must come before both the page-number label and the array index, or a step past
+        // Wrapping must come before both the page-number label and the array index, or a step past
         // either end would index out of range.
-        ClampCurrentPageNumber();
+        WrapCurrentPageNumber();
 
         ShowPageNumber();
 
-        // Requires at least one page. With an empty array the clamp leaves the index at 0 or -1,
+        // Requires at least one page. With an empty array the wrap leaves the index at 0 or -1,
         // and this throws.
         string content = pageContents[currentPage];
 
@@ -147,7 +147,7 @@ public class CreditsDisplay : MonoBehaviour
     /// Wraps rather than clamps. Stepping past the last page returns to the first, and stepping
     /// back from the first goes to the last.
     /// </summary>
-    private void ClampCurrentPageNumber()
+    private void WrapCurrentPageNumber()
     {
         if (currentPage >= pageContents.Length)
         {

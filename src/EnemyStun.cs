@@ -13,7 +13,7 @@ public class EnemyStun : MonoBehaviour {
 	[SerializeField] private bool destroyAllBulletsOnStun = true;
 	
 	private RotateConstantly cSpriteRotate;
-	private SinusoidalWave cSpriteSinWive;
+	private SinusoidalWave cSpriteSinWave;
 	private SimpleSpriteAnimation cSpriteAnim;
 
 	private float rotationSpeedOnStart;
@@ -26,7 +26,7 @@ public class EnemyStun : MonoBehaviour {
 
 	private void Awake() {
 		cSpriteRotate = cEnemy.spriteRenderer.GetComponent<RotateConstantly>();
-		cSpriteSinWive = cEnemy.spriteRenderer.GetComponent<SinusoidalWave>();
+		cSpriteSinWave = cEnemy.spriteRenderer.GetComponent<SinusoidalWave>();
 		cSpriteAnim = cEnemy.spriteRenderer.GetComponent<SimpleSpriteAnimation>();
 		rotationSpeedOnStart = cSpriteRotate.rotation.z;
 
@@ -109,7 +109,7 @@ public class EnemyStun : MonoBehaviour {
 		cEnemy.DisableMovement();
 		cEnemy.DisableShooting();
 		cSpriteRotate.enabled = true;
-		cSpriteSinWive.enabled = false;
+		cSpriteSinWave.enabled = false;
 		cSpriteAnim.enabled = false;
 		this.enabled = true;
 	}
@@ -127,7 +127,7 @@ public class EnemyStun : MonoBehaviour {
 		cEnemy.EnableMovement();
 		cEnemy.EnableShooting();
 		cSpriteRotate.enabled = false;
-		cSpriteSinWive.enabled = true;
+		cSpriteSinWave.enabled = true;
 		cSpriteAnim.enabled = true;
 		cEnemy.spriteRenderer.transform.rotation = Quaternion.identity;
 		this.enabled = false;

@@ -28,27 +28,27 @@ public class HighScoreText : MonoBehaviour
 
 	private string GetScoreAsString()
 	{
-		int val;
+		int score;
 		switch (scoreToShow)
 		{
 			case ScoreToShow.BestScore:
-				val = HighScore.GetHighScoreForCurrentDifficulty();
+				score = HighScore.GetHighScoreForCurrentDifficulty();
 				break;
 			case ScoreToShow.BestLevel:
-				val = Stats.GetHighestLevelReached(App.difficultyConfig.difficulty);
+				score = Stats.GetHighestLevelReached(App.difficultyConfig.difficulty);
 				break;
 			// Any option without its own case gets 0 and therefore shows dashes.
 			default:
-				val = 0;
+				score = 0;
 				break;
 		}
 
 		//	If there is no high score, just show dashes.
-		if (val == 0)
+		if (score == 0)
 		{
 			return "--";
 		}
 
-		return EggTools.EggHelper.DisplayLargeNumberWithCommas(val);
+		return EggTools.EggHelper.DisplayLargeNumberWithCommas(score);
 	}
 }

@@ -134,7 +134,7 @@ public class LevelProgression : MonoBehaviour
             wavesSurvivedWithoutTakingDamage++;
         }
 
-        LevelUI.instance.ShowWavedCleared(GetLevelFriendly());
+        LevelUI.instance.ShowWaveCleared(GetLevelFriendly());
         Player.instance.SetVictoryAnimationPlaying(true);
         EnemySpawner.instance.DespawnAllEnemies();
 

@@ -12,7 +12,7 @@ public class LevelUI : EggTools.EggTimer
 	private GameObject levelTitleParent;
 	
 	/// <summary>
-	/// Set by ShowLevelTitle and cleared by ShowWavedCleared, so the corner wave label reappears
+	/// Set by ShowLevelTitle and cleared by ShowWaveCleared, so the corner wave label reappears
 	/// only after a wave title, never after a cleared message.
 	/// </summary>
 	private bool showCurrentLevelOnNextTitleHide;
@@ -88,7 +88,7 @@ public class LevelUI : EggTools.EggTimer
 		showCurrentLevelOnNextTitleHide = true;
 	}
 
-	public void ShowWavedCleared(int level)
+	public void ShowWaveCleared(int level)
 	{
 		ResetTimer();
 

@@ -96,9 +96,9 @@ public class PlayerEnergy : MonoBehaviour
         //Boost from replenishing pellets
         EnergyGauge.instance.BoostEnergy();
         // Pitch rises with the refilled level: at half energy it is halfway between min and max.
-        float sound = Mathf.Lerp(replenishPitchMin, replenishPitchMax,
+        float pitch = Mathf.Lerp(replenishPitchMin, replenishPitchMax,
                                  energy / GetMaxEnergy());
-        soundPlayer.PlayClipOneShot(soundOnReplenish, sound);
+        soundPlayer.PlayClipOneShot(soundOnReplenish, pitch);
     }
 
     public bool TryToSpendEnergy(float amount)

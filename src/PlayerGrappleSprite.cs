@@ -118,30 +118,30 @@ public class PlayerGrappleSprite : MonoBehaviour
 
     void SetGrappleSpriteState()
     {
-        Sprite grabberSprite;
+        Sprite sprite;
 
         Vector3 grabberSpritePos = Vector3.zero;
 
         if (cGrapple.grappleActive)
         {
-            grabberSprite = grabberSpriteClosed;
+            sprite = grabberSpriteClosed;
             grabberSpritePos.x = grabberClosedX;
         }
         else
         {
             if (nearestEnemy != null)
             {
-                grabberSprite = grabberSpriteOpen;
+                sprite = grabberSpriteOpen;
                 grabberSpritePos.x = grabberReachingX;
             }
             else
             {
-                grabberSprite = grabberSpriteOpen;
+                sprite = grabberSpriteOpen;
                 grabberSpritePos.x = grabberOpenX;
             } 
         }
 
-        this.grabberSprite.sprite = grabberSprite;
-        this.grabberSprite.transform.localPosition = grabberSpritePos;
+        grabberSprite.sprite = sprite;
+        grabberSprite.transform.localPosition = grabberSpritePos;
     }
 }

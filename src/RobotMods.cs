@@ -128,37 +128,37 @@ public class RobotMods : MonoBehaviour
     public void GoToNextCore()
     {
         currentCoreIndex++;
-        currentCoreIndex = ClampIndexToListSize(currentCoreIndex, coreMods);
+        currentCoreIndex = WrapIndexToListSize(currentCoreIndex, coreMods);
     }
 
     public void GoToPreviousCore()
     {
         currentCoreIndex--;
-        currentCoreIndex = ClampIndexToListSize(currentCoreIndex, coreMods);
+        currentCoreIndex = WrapIndexToListSize(currentCoreIndex, coreMods);
     }
 
     public void GoToNextBattery()
     {
         currentBatteryIndex++;
-        currentBatteryIndex = ClampIndexToListSize(currentBatteryIndex, batteryMods);
+        currentBatteryIndex = WrapIndexToListSize(currentBatteryIndex, batteryMods);
     }
 
     public void GoToPreviousBattery()
     {
         currentBatteryIndex--;
-        currentBatteryIndex = ClampIndexToListSize(currentBatteryIndex, batteryMods);
+        currentBatteryIndex = WrapIndexToListSize(currentBatteryIndex, batteryMods);
     }
 
     public void GoToNextGrapple()
     {
         currentAuxIndex++;
-        currentAuxIndex = ClampIndexToListSize(currentAuxIndex, auxMods);
+        currentAuxIndex = WrapIndexToListSize(currentAuxIndex, auxMods);
     }
 
     public void GoToPreviousGrapple()
     {
         currentAuxIndex--;
-        currentAuxIndex = ClampIndexToListSize(currentAuxIndex, auxMods);
+        currentAuxIndex = WrapIndexToListSize(currentAuxIndex, auxMods);
     }
 
     /// <summary>
@@ -170,17 +170,17 @@ public class RobotMods : MonoBehaviour
         switch (category)
         {
             case Category.Battery:
-                i = ClampIndexToListSize(i, batteryMods);
+                i = WrapIndexToListSize(i, batteryMods);
                 currentBatteryIndex = i;
                 break;
 
             case Category.Core:
-                i = ClampIndexToListSize(i, coreMods);
+                i = WrapIndexToListSize(i, coreMods);
                 currentCoreIndex = i;
                 break;
 
             case Category.Aux:
-                i = ClampIndexToListSize(i, auxMods);
+                i = WrapIndexToListSize(i, auxMods);
                 currentAuxIndex = i;
                 break;
 
@@ -196,7 +196,7 @@ public class RobotMods : MonoBehaviour
     /// Wraps an index that is one step out of range. With 3 mods, -1 gives 2 and 3 gives 0; further
     /// out, 5 gives 0 and -4 gives 2. For an empty list, a negative index gives -1.
     /// </summary>
-    private int ClampIndexToListSize(int index, Object[] list)
+    private int WrapIndexToListSize(int index, Object[] list)
     {
         if (index < 0)
         {
