@@ -97,7 +97,7 @@ public class Actor : MonoBehaviour {
 		}
 		
 		// Add Death FX
-		if (deathEffectPoolable != 0) {
+		if (deathEffectPoolable != Poolable.ObjectType.NULL) {
 			PoolManager.instance.SpawnPoolable(deathEffectPoolable, t.position);
 		} else if (deathEffect != null) {
 			Instantiate(deathEffect, t.position, Quaternion.identity);

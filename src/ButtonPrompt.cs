@@ -92,8 +92,7 @@ public class ButtonPrompt : MonoBehaviour, ISelectHandler, IDeselectHandler
 		iconImage.sprite = _icon;
 		// The icon uses the sprite's native pixel size, and the label is always 18 units narrower
 		// than its Awake width. Calling it again never shrinks the label any further.
-		Vector2 changedSizeDelta = _icon.rect.size;
-		iconImage.rectTransform.sizeDelta = changedSizeDelta;
+		iconImage.rectTransform.sizeDelta = _icon.rect.size;
 
 		Vector2 currentLabelSizeDelta = defaultLabelSizeDelta;
 		// Width is reduced to make room for the icon.

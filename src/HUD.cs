@@ -114,8 +114,7 @@ public class HUD : MonoBehaviour
 			multiplierGroup.SetActive(false);
 			return;
 		}
-		string multiplierText = "x" + value.ToString();
-		multiplier.text = multiplierText;
+		multiplier.text = "x" + value.ToString();
 
 		multiplierGroup.SetActive(true);
 
@@ -145,10 +144,10 @@ public class HUD : MonoBehaviour
 
 	public void ShowScorePopup(int points, int multiplier, Vector3 worldPos)
 	{
-		Vector2 viewportPos = CameraController.mainCamera.WorldToScreenPoint(worldPos);
+		Vector2 screenPos = CameraController.mainCamera.WorldToScreenPoint(worldPos);
 		Vector2 uiPos = new Vector2();
 		// A null camera is what RectTransformUtility expects for a Screen Space Overlay canvas.
-		RectTransformUtility.ScreenPointToLocalPointInRectangle(scorePopupRect, viewportPos, null, out uiPos);
+		RectTransformUtility.ScreenPointToLocalPointInRectangle(scorePopupRect, screenPos, null, out uiPos);
 
 		//	These are pooled because spawning lots of prefabs is a minor bottleneck.
 		PoolableScorePopup newPopupObject = PoolManager.instance.SpawnPoolable(Poolable.ObjectType.ScorePopup, uiPos) as PoolableScorePopup;
@@ -160,8 +159,7 @@ public class HUD : MonoBehaviour
 
 	public void ShowPowerupText(string text)
 	{
-		string translated = I2.Loc.LocalizationManager.GetTranslation(text) + powerupSuffix;
-		powerupText.text = translated;
+		powerupText.text = I2.Loc.LocalizationManager.GetTranslation(text) + powerupSuffix;
 		powerupText.gameObject.SetActive(true);
 	}
 

@@ -95,15 +95,13 @@ public class MenuPage : MonoBehaviour
 		{
 			case ShowAnimation.FromRight:
 				{
-					string anim = "MenuPage_Appear_FromRight";
-					cAnimator.Play(anim);
+					cAnimator.Play("MenuPage_Appear_FromRight");
 					StartCoroutine(ShowPageCoroutine());
 					break;
 				}
 			case ShowAnimation.FromLeft:
 				{
-					string anim = "MenuPage_Appear_FromLeft";
-					cAnimator.Play(anim);
+					cAnimator.Play("MenuPage_Appear_FromLeft");
 					StartCoroutine(ShowPageCoroutine());
 					break;
 				}
@@ -122,7 +120,7 @@ public class MenuPage : MonoBehaviour
 	IEnumerator ShowPageCoroutine()
 	{
 		// Realtime, like the manager's waits, so pages change while timeScale is zero.
-		yield return new WaitForSecondsRealtime(0.1f);
+		yield return new WaitForSecondsRealtime(MenuPageManager.pageShowDuration);
 		SetHidden(false);
 		eventsOnShow.Invoke();
 	}
@@ -140,15 +138,13 @@ public class MenuPage : MonoBehaviour
 		{
 			case HideAnimation.ToRight:
 				{
-					string anim = "MenuPage_Disappear_ToRight";
-					cAnimator.Play(anim);
+					cAnimator.Play("MenuPage_Disappear_ToRight");
 					StartCoroutine(HidePageCoroutine());
 					break;
 				}
 			case HideAnimation.ToLeft:
 				{
-					string anim = "MenuPage_Disappear_ToLeft";
-					cAnimator.Play(anim);
+					cAnimator.Play("MenuPage_Disappear_ToLeft");
 					StartCoroutine(HidePageCoroutine());
 					break;
 				}
@@ -165,7 +161,7 @@ public class MenuPage : MonoBehaviour
 	/// </summary>
 	IEnumerator HidePageCoroutine()
 	{
-		yield return new WaitForSecondsRealtime(0.1f);
+		yield return new WaitForSecondsRealtime(MenuPageManager.pageHideDuration);
 		SetHidden(true);
 	}
 

@@ -57,7 +57,7 @@ public class NukeDisplay : MonoBehaviour
 
     public void ShowNukes(int nukes, int pieces)
     {
-        float current = (float)pieces;
+        float current = pieces;
         float max = Player.instance.config.nukePickupsPerNuke;
 
         float gaugeAmount = GetGaugeFill(current, max);

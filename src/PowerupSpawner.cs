@@ -38,7 +38,7 @@ public class PowerupSpawner : MonoBehaviour
         // two points sit above the origin and one below.
         float y = 0.5f * (Mathf.Sqrt(3f) * triangleSize);
         // One position per spawned pickup, so this length must match numberToSpawn.
-        multipleSpawnPositions = new Vector3[3];
+        multipleSpawnPositions = new Vector3[numberToSpawn];
         multipleSpawnPositions[0] = new Vector3(triangleSize, y, 0f);
         multipleSpawnPositions[1] = new Vector3(0f, -y, 0f);
         multipleSpawnPositions[2] = new Vector3(-triangleSize, y, 0f);
@@ -155,15 +155,15 @@ public class PowerupSpawner : MonoBehaviour
 
         //Get random type/index
         int index = UnityEngine.Random.Range(0, defaultSpawnables.Count);
-        Pickup.PickupType type2 = defaultSpawnables[index];
+        Pickup.PickupType pickupType = defaultSpawnables[index];
 
         //Get typed pickup prefab
-        return GetPickupPrefabFromPickupType(type2);
+        return GetPickupPrefabFromPickupType(pickupType);
     }
 
     private Pickup[] GetPowerupSet()
     {
-        Pickup[] powerupSet = new Pickup[3];
+        Pickup[] powerupSet = new Pickup[numberToSpawn];
 
         //Set three randomly from default (unless health)
         for (int i = 0; i < numberToSpawn; i++)

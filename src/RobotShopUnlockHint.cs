@@ -19,9 +19,9 @@ public class RobotShopUnlockHint : MonoBehaviour
     public void Show(AchievementConfig achievement)
     {
         // Locked-prompt text, then on a new line the achievement name in yellow.
-        string name = I2.Loc.LocalizationManager.GetTranslation("SHOP_LOCKED_Achievement", true, 0, true, false, null, null) + "\n" + ColourManager.GetRichTextTagOpen(ColourManager.monoYellow) + I2.Loc.LocalizationManager.GetTranslation(achievement.nameLocKey, true, 0, true, false, null, null) + "</color>";
+        string hintText = I2.Loc.LocalizationManager.GetTranslation("SHOP_LOCKED_Achievement") + "\n" + ColourManager.GetRichTextTagOpen(ColourManager.monoYellow) + I2.Loc.LocalizationManager.GetTranslation(achievement.nameLocKey) + ColourManager.richTextTagClose;
 
-        achievementName.text = name;
+        achievementName.text = hintText;
 
         gameObject.SetActive(true);
     }

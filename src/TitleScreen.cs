@@ -45,9 +45,7 @@ public class TitleScreen : MonoBehaviour
 
     public MenuPage GetInitialPage()
     {
-        FrontEndPages page = App.frontEndMenuOverride;
-
-        if (page == FrontEndPages.RobotShop)
+        if (App.frontEndMenuOverride == FrontEndPages.RobotShop)
             return robotShopPage;
 
         return mainMenuPage;
