@@ -59,9 +59,9 @@ public class RobotModHeader : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        batteryString = I2.Loc.LocalizationManager.GetTranslation(batteryString_LocKey, true, 0, true, false, null, null);
-        coreString = I2.Loc.LocalizationManager.GetTranslation(coreString_LocKey, true, 0, true, false, null, null);
-        grappleString = I2.Loc.LocalizationManager.GetTranslation(grappleString_LocKey, true, 0, true, false, null, null);
+        batteryString = I2.Loc.LocalizationManager.GetTranslation(batteryString_LocKey);
+        coreString = I2.Loc.LocalizationManager.GetTranslation(coreString_LocKey);
+        grappleString = I2.Loc.LocalizationManager.GetTranslation(grappleString_LocKey);
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ public class RobotModHeader : MonoBehaviour
     /// </summary>
     public static void ShowHeaderWithModName(RobotMods.Category category, PlayerModConfigBase mod)
     {
-        string displayString = dividerString + I2.Loc.LocalizationManager.GetTranslation(mod.friendlyName_LocKey, true, 0, true, false, null, null);
+        string displayString = dividerString + I2.Loc.LocalizationManager.GetTranslation(mod.friendlyName_LocKey);
 
 
         switch (category)

@@ -45,7 +45,7 @@ public class RobotModStatsDisplay : MonoBehaviour
     {
         // Line order and breaks must match DisplaySpecificStats: 2 core lines, then 3 battery
         // lines, then 3 aux lines, with doubleBreak between groups.
-        string labels = I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Health", true, 0, true, false, null, null) + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Speed", true, 0, true, false, null, null) + doubleBreak + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_BatterySize", true, 0, true, false, null, null) + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Recharge", true, 0, true, false, null, null) + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_BeamCost", true, 0, true, false, null, null) + doubleBreak + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_GrabRange", true, 0, true, false, null, null) + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Stun", true, 0, true, false, null, null) + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Nukes", true, 0, true, false, null, null);
+        string labels = I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Health") + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Speed") + doubleBreak + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_BatterySize") + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Recharge") + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_BeamCost") + doubleBreak + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_GrabRange") + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Stun") + br + I2.Loc.LocalizationManager.GetTranslation("SHOP_STATS_Nukes");
         labelsList.text = labels;
     }
 

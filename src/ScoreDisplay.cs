@@ -24,7 +24,7 @@ public class ScoreDisplay : MonoBehaviour
     {
         // The leading space separates the count from the word. If the chain label is used before
         // Start, only the number shows, because concatenating null adds nothing.
-        chainLabel = " " + I2.Loc.LocalizationManager.GetTranslation("GAME_UI_Chain", true, 0, true, false, null, null);
+        chainLabel = " " + I2.Loc.LocalizationManager.GetTranslation("GAME_UI_Chain");
     }
 
     public void ShowScore(int value)

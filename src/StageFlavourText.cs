@@ -8,6 +8,6 @@ public class StageFlavourText : MonoBehaviour
     void OnEnable()
     {
         // Uses the current App.difficultyConfig on each enable, not a config passed in.
-        cText.text = I2.Loc.LocalizationManager.GetTranslation(App.difficultyConfig.flavourTextLocalisationKey, true, 0, true, false, null, null);
+        cText.text = I2.Loc.LocalizationManager.GetTranslation(App.difficultyConfig.flavourTextLocalisationKey);
     }
 }

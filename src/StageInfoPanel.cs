@@ -53,9 +53,9 @@ public class StageInfoPanel : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        stringEasy = I2.Loc.LocalizationManager.GetTranslation(stringDifficultyEasy, true, 0, true, false, null, null);
-        stringNormal = I2.Loc.LocalizationManager.GetTranslation(stringDifficultyNormal, true, 0, true, false, null, null);
-        stringHard = I2.Loc.LocalizationManager.GetTranslation(stringDifficultyHard, true, 0, true, false, null, null);
+        stringEasy = I2.Loc.LocalizationManager.GetTranslation(stringDifficultyEasy);
+        stringNormal = I2.Loc.LocalizationManager.GetTranslation(stringDifficultyNormal);
+        stringHard = I2.Loc.LocalizationManager.GetTranslation(stringDifficultyHard);
     }
 
     /// <summary>
@@ -63,11 +63,11 @@ public class StageInfoPanel : MonoBehaviour
     /// </summary>
     public void ShowInfo(DifficultyConfig config)
     {
-        stageNameText.text = I2.Loc.LocalizationManager.GetTranslation(config.stageNameLocalisationKey, true, 0, true, false, null, null); ;
+        stageNameText.text = I2.Loc.LocalizationManager.GetTranslation(config.stageNameLocalisationKey);
         difficultyText.text = GetDifficultyString(config.difficulty);
         bestScoreText.text = GetBestScoreString(config.difficulty);
         bestLevelText.text = GetBestLevelString(config.difficulty);
-        flavourText.text = I2.Loc.LocalizationManager.GetTranslation(config.flavourTextLocalisationKey, true, 0, true, false, null, null);
+        flavourText.text = I2.Loc.LocalizationManager.GetTranslation(config.flavourTextLocalisationKey);
 
         unlockedInfo.SetActive(true);
     }
@@ -144,6 +144,6 @@ public class StageInfoPanel : MonoBehaviour
     {
         // "##" in the translated text is replaced by the required level, e.g. levelReached 10 puts
         // "10" where the token was.
-        return I2.Loc.LocalizationManager.GetTranslation(stringHowToUnlock_LocKey, true, 0, true, false, null, null).Replace("##", lockConfig.levelReached.ToString());
+        return I2.Loc.LocalizationManager.GetTranslation(stringHowToUnlock_LocKey).Replace("##", lockConfig.levelReached.ToString());
     }
 }

@@ -69,15 +69,15 @@ public class TypewriterAutoplay : MonoBehaviour
             return cText.text;
         }
 
-        I2.Loc.Localize l = GetComponent<I2.Loc.Localize>();
+        I2.Loc.Localize localize = GetComponent<I2.Loc.Localize>();
 
         // A term of "-" falls back to the Text's current content.
-        if (l.Term == "-")
+        if (localize.Term == "-")
         {
             return cText.text;
         }
 
-        return I2.Loc.LocalizationManager.GetTranslation(l.Term, true, 0, true, false, null, null);
+        return I2.Loc.LocalizationManager.GetTranslation(localize.Term);
     }
 
     public void StartTyping()

@@ -78,18 +78,8 @@ namespace I2.Loc
         /// </summary>
         public static string GetTranslation(string Term)
         {
-            return GetTranslation(Term, true, 0, true, false, null, null);
-        }
-
-        /// <summary>
-        /// The right-to-left and parameter options change nothing here (no language of the file
-        /// needs them); overrideLanguage, when given, is used instead of the current one.
-        /// </summary>
-        public static string GetTranslation(string Term, bool FixForRTL, int maxLineLengthForRTL, bool ignoreRTLnumbers,
-            bool applyParameters, GameObject localParametersRoot, string overrideLanguage)
-        {
             Load();
-            int column = languages.IndexOf(overrideLanguage ?? currentLanguage);
+            int column = languages.IndexOf(currentLanguage);
             if (Term == null || column < 0 || !terms.TryGetValue(Term, out string[] row))
             {
                 if (Term != null && reportedMissing.Add(Term))
