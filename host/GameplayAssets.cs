@@ -44,7 +44,7 @@ namespace Host
             assets.playerDeathEffect = SpriteEffect("FX_PlayerDeath", 6, "DestroyObject");
             Engine.MakePrefab(assets.playerDeathEffect);
 
-            assets.healthHeart = Ui.Image("HealthHeart", (GameObject)null);
+            assets.healthHeart = Ui.Image("HealthHeart", null);
             Kit.Add<FlashComponent>(assets.healthHeart.gameObject, "flashInterval", 0.15f).enabled = false;
             Engine.MakePrefab(assets.healthHeart.gameObject);
 

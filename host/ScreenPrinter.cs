@@ -48,8 +48,8 @@ namespace Host
                 {
                     sb.AppendLine(PathOf(go.transform) + ": <" + image.sprite.name + ">");
                 }
-                Collider2D body = go.GetComponent<Collider2D>();
-                if (body != null && body.enabled)
+                Collider2D collider = go.GetComponent<Collider2D>();
+                if (collider != null && collider.enabled)
                 {
                     Vector3 p = go.transform.position;
                     world.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} ({1:0.0}, {2:0.0})", go.name, p.x, p.y));

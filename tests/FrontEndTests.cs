@@ -6,8 +6,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The front end's menu jobs, played from the title screen (main menu from about frame 68) or
-    /// from the first scene, with a save file where a job needs earlier progress.
+    /// The front end's menus, played from the title screen (main menu from about frame 68) or
+    /// from the first scene, with a save file where a test needs earlier progress.
     /// </summary>
     public class FrontEndTests
     {

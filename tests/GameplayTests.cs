@@ -9,8 +9,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The stage's jobs, played in "Gameplay" (the first stage unless a save names another). Where
-    /// a job needs the robot somewhere, the stick is steered as a player would, from where things
+    /// The stage, played in "Gameplay" (the first stage unless a save names another). Where
+    /// a test needs the robot somewhere, the stick is steered as a player would, from where things
     /// are on screen, so the tests don't hang on where the ghosts happen to come.
     /// </summary>
     public class GameplayTests

@@ -36,14 +36,14 @@ namespace Tests
 
             Play play = new Play(dataFolder);
             Debug.echo = false;
-            Debug.logged -= lastPlay;
-            lastPlay = play.log.Add;
-            Debug.logged += lastPlay;
+            Debug.logged -= lastLogHandler;
+            lastLogHandler = play.log.Add;
+            Debug.logged += lastLogHandler;
             Game.Boot(scene);
             return play;
         }
 
-        private static Action<string> lastPlay;
+        private static Action<string> lastLogHandler;
 
         /// <summary>
         /// A new save folder holding the given save file content (JSON, as the save stand-in writes

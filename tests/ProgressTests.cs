@@ -97,14 +97,14 @@ namespace Tests
                 GameJolt.API.Scores.Add(1000 * i, "", "Rival" + i, Host.Assets.difficultyConfigs[0].GetGameJoltLeaderboardID(), "", null);
             }
             play.Run("100 click GameJoltAccount\n200 press UISubmit\n280 press UISubmit\n360 press UISubmit\n1450 press Nuke", 1450);
-            int f = RunUntilGameOverMenu(play), score = HighScore.highScoreEasy;
-            play.Run(f + 1 + " click Title\n" + (f + 200) + " click Leaderboards\n" + (f + 300) + " click NextPage", f + 310);
-            string second = play.Screen();
-            Assert.Contains("Row2/Rank: 12.\nFrontEnd/Leaderboards/Board/Row2/Name: alice\nFrontEnd/Leaderboards/Board/Row2/Score: " + score + "\n", second);
+            int gameOverFrame = RunUntilGameOverMenu(play), score = HighScore.highScoreEasy;
+            play.Run(gameOverFrame + 1 + " click Title\n" + (gameOverFrame + 200) + " click Leaderboards\n" + (gameOverFrame + 300) + " click NextPage", gameOverFrame + 310);
+            string secondPage = play.Screen();
+            Assert.Contains("Row2/Rank: 12.\nFrontEnd/Leaderboards/Board/Row2/Name: alice\nFrontEnd/Leaderboards/Board/Row2/Score: " + score + "\n", secondPage);
             Assert.Equal(ColourManager.monoYellow, Play.Find("Row2").transform.Find("Name").GetComponent<Text>().color);
-            Assert.Contains("Teaser/Username: Rival11", second);
+            Assert.Contains("Teaser/Username: Rival11", secondPage);
 
-            play.Run(f + 320 + " press LeaderboardMode", f + 340);
+            play.Run(gameOverFrame + 320 + " press LeaderboardMode", gameOverFrame + 340);
             Assert.Contains("Row1/Name: Rival11", play.Screen());
         }
 
